@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AppleStoreIAB : MonoBehaviour
+{
+    public AppleStoreIAB()
+    {
+    }
+}

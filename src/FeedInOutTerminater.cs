@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class FeedInOutTerminater : MonoBehaviour {
+	public float timeStamp;
+	public GameObject lisnerObj;
+	public string callbackFunction;
+	public bool isEnd = false;
+	
+	public void Update() {
+		// Sends only after timeStamp has passed and only when isEnd is set and a callback name is
+		// given.
+		if (isEnd && Time.timeSinceLevelLoad > timeStamp && callbackFunction != string.Empty) {
+			lisnerObj.SendMessage(callbackFunction);
+		}
+	}
+}

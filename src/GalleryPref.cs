@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class GalleryPref {
+	/// <summary>
+	/// Thirty slots in each array. New bool arrays already start false; the loops set this
+	/// explicitly.
+	/// </summary>
+	public bool[] isGetValue = new bool[30];
+	public bool[] isPlayedValue = new bool[30];
+	public GalleryPref() {
+		for (int i=0; i<isGetValue.Length; ++i) {
+			isGetValue [i] = false;
+		}
+		for (int i=0; i<isPlayedValue.Length; ++i) {
+			isPlayedValue [i] = false;
+		}
+	}
+}

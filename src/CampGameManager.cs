@@ -5,7 +5,6 @@ using System.Collections;
 using System.Security.Cryptography;
 using GoogleMobileAds.Api;
 
-using Tapjoy;
 
 /// <summary>
 /// Home-screen controller: loads saved prefs, drives stamina recovery, mood decay, bonus-experience

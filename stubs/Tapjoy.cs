@@ -1,0 +1,126 @@
+// Stand-in for the Tapjoy offerwall SDK: a connection flag, a held virtual-currency balance (0 unless
+// a test sets it) and placements whose content is ready on the next frame while connected and whose
+// wall the player opens and closes (printed). No network.
+using System;
+using UnityEngine;
+
+namespace TapjoyUnity
+{
+	public static class Tapjoy
+	{
+		public const string CurrencyName = "Coins";
+
+		public static event Action<string, int> OnGetCurrencyBalanceResponse;
+		public static event Action<string, int> OnSpendCurrencyResponse;
+
+		public static bool IsConnected { get; private set; }
+
+		private static int balance;
+
+		/// <summary>Bumped by ResetForTest so answers still pending from before are dropped.</summary>
+		internal static int Generation { get; private set; }
+
+		public static void Connect()
+		{
+			IsConnected = true;
+		}
+
+		public static void GetCurrencyBalance()
+		{
+			if (OnGetCurrencyBalanceResponse != null) OnGetCurrencyBalanceResponse(CurrencyName, balance);
+		}
+
+		/// <summary>Takes the amount from the balance (never below 0).</summary>
+		public static void SpendCurrency(int amount)
+		{
+			balance = Math.Max(0, balance - amount);
+			if (OnSpendCurrencyResponse != null) OnSpendCurrencyResponse(CurrencyName, balance);
+		}
+
+		/// <summary>Test hook: the balance the player has earned in the offerwall.</summary>
+		public static void SetBalanceForTest(int amount)
+		{
+			balance = amount;
+		}
+
+		/// <summary>Test hook: the balance held now.</summary>
+		public static int GetBalanceForTest()
+		{
+			return balance;
+		}
+
+		/// <summary>Test hook: disconnected, balance 0, pending placement answers dropped (subscribers are kept).</summary>
+		public static void ResetForTest()
+		{
+			IsConnected = false;
+			balance = 0;
+			Generation++;
+		}
+	}
+
+	/// <summary>A request the offerwall makes of the app with a reward; the stand-in makes none.</summary>
+	public class TJActionRequest
+	{
+	}
+
+	public class TJPlacement
+	{
+		public static event Action<TJPlacement> OnContentReady;
+		public static event Action<TJPlacement, string> OnRequestFailure;
+		public static event Action<TJPlacement> OnContentDismiss;
+		public static event Action<TJPlacement, TJActionRequest, string, int> OnRewardRequest;
+
+		private readonly string name;
+		private bool contentReady;
+
+		private TJPlacement(string name)
+		{
+			this.name = name;
+		}
+
+		public static TJPlacement CreatePlacement(string placementName)
+		{
+			return new TJPlacement(placementName);
+		}
+
+		public string GetName()
+		{
+			return name;
+		}
+
+		/// <summary>Answers on the next frame: content ready while connected, else a failure.</summary>
+		public void RequestContent()
+		{
+			bool connected = Tapjoy.IsConnected;
+			int generation = Tapjoy.Generation;
+			Engine.Later(() => {
+				if (generation != Tapjoy.Generation) return;
+				if (connected) {
+					contentReady = true;
+					if (OnContentReady != null) OnContentReady(this);
+				} else {
+					if (OnRequestFailure != null) OnRequestFailure(this, "Tapjoy is not connected");
+				}
+			});
+		}
+
+		public bool IsContentReady()
+		{
+			return contentReady;
+		}
+
+		/// <summary>Shows the placement; the player closes it on the next frame.</summary>
+		public void ShowContent()
+		{
+			if (!contentReady) return;
+			contentReady = false;
+			Debug.Log("Tapjoy placement " + name + " shown");
+			int generation = Tapjoy.Generation;
+			Engine.Later(() => {
+				if (generation != Tapjoy.Generation) return;
+				Debug.Log("Tapjoy placement " + name + " closed");
+				if (OnContentDismiss != null) OnContentDismiss(this);
+			});
+		}
+	}
+}

@@ -93,6 +93,11 @@ public class AdmobController : MonoBehaviour
 				
 		// Initialize an InterstitialAd.
 		this.interstitial = new InterstitialAd(unitId);
+		this.interstitial.OnAdLoaded += HandleInterstitialLoaded;
+		this.interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
+		this.interstitial.OnAdOpening += HandleInterstitialOpened;
+		this.interstitial.OnAdClosed += HandleInterstitialClosed;
+		this.interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
 		
 		// Load an interstitial ad.
 		this.interstitial.LoadAd(this.createAdRequest());

@@ -1,4 +1,4 @@
-// Stand-in for the Google Analytics V4 Unity plugin: a component whose screen hits are printed. No network.
+// Stand-in for the Google Analytics V4 SDK (Unity plugin): a component whose screen hits are printed. No network.
 using UnityEngine;
 
 public class GoogleAnalyticsV4 : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for the Prime31 Google Play In-App Billing plugin: billing is supported; answers come on
+// Stand-in for the Prime31 Google Play In-App Billing SDK: billing is supported; answers come on
 // the next frame from what tests set. Unpaid by default: nothing is owned or payable and no SKU
 // details are known unless a test's own call says so. No network.
 using System;

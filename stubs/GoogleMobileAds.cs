@@ -127,9 +127,18 @@ namespace GoogleMobileAds.Api
 			AdUnitId = adUnitId;
 		}
 
+		// Test hook: the next load of an interstitial fails with this message (no fill, no network).
+		public static string failNextLoadForTest;
+
 		public void LoadAd(AdRequest request)
 		{
+			string failure = failNextLoadForTest;
+			failNextLoadForTest = null;
 			Engine.Later(() => {
+				if (failure != null) {
+					if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = failure });
+					return;
+				}
 				loaded = true;
 				if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
 			});

@@ -114,8 +114,9 @@ public class ShopGameManager : MonoBehaviour {
 			}
 		}
 
-		if (firstOpenTapjoyWall) {
+		if (firstOpenTapjoyWall && tapjoyOfferwall.IsContentReady()) {
 			firstOpenTapjoyWall = false;
+			tapjoyOfferwall.ShowContent();
 		}
 	}
 

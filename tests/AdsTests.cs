@@ -33,16 +33,17 @@ namespace Tests
 				InterstitialAd.failNextLoadForTest = "no fill";
 				ads.ShowInterstitial(requester, "OnInterstitialClose");
 				ads.ShowInterstitial(requester, "OnInterstitialClose");
-				string log = s.Run("wait 0.1");
-				Assert.Contains("interstitial ad shown", log);
-				Assert.Contains("Interstitial is not ready yet.", log);
-				Assert.Contains("HandleInterstitialFailedToLoad event received with message: no fill", log);
+				string first = s.Run("wait 0.1");
+				Assert.Contains("interstitial ad shown", first);
+				Assert.Contains("Interstitial is not ready yet.", first);
+				Assert.Contains("HandleInterstitialFailedToLoad event received with message: no fill", first);
 
 				ads.ShowInterstitial(requester, "OnInterstitialClose");
-				log = s.Run("wait 0.1");
-				Assert.Contains("Interstitial load error.", log);
-				Assert.Contains("HandleInterstitialLoaded event received.", log);
-				Assert.Equal(3, log.Split("sound: se_ok").Length - 1 + 2);
+				string second = s.Run("wait 0.1");
+				Assert.Contains("Interstitial load error.", second);
+				Assert.Contains("HandleInterstitialLoaded event received.", second);
+				// Each call back plays the home button's sound.
+				Assert.Equal(3, (first + second).Split("sound: se_ok").Length - 1);
 				Assert.Contains("scene loaded: main_camp", s.Run("wait 1"));
 			}
 		}

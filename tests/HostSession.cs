@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
 	// The host started on a fresh data folder, driven by typed commands; each Run returns what the
-	// game printed meanwhile.
+	// game printed since the last one.
 	public sealed class HostSession : IDisposable
 	{
 		private readonly TextWriter console = Console.Out;
@@ -26,9 +26,10 @@ namespace Tests
 
 		public string Run(params string[] commands)
 		{
-			output.GetStringBuilder().Clear();
 			foreach (string c in commands) host.Execute(c);
-			return output.ToString();
+			string printed = output.ToString();
+			output.GetStringBuilder().Clear();
+			return printed;
 		}
 
 		public string File(string name) { return System.IO.File.ReadAllText(Path.Combine(Data, name)); }

@@ -47,5 +47,17 @@ namespace Tests
 				Assert.Contains("scene loaded: main_camp", s.Run("wait 1"));
 			}
 		}
+
+		[Fact]
+		public void MainCameraIsFittedToTheScreenThenTheFitterRemovesItself()
+		{
+			using (HostSession s = new HostSession())
+			{
+				SceneManager.LoadScene("touch");
+				string shown = s.Run("wait 0.1", "show Main Camera");
+				Assert.Contains("orthographicSize 5.108", shown);
+				Assert.DoesNotContain("MainCameraClass", shown);
+			}
+		}
 	}
 }

@@ -29,6 +29,15 @@ namespace Host
 		// The root of the NGUI widgets, and the full-screen sprite that FeedInOut and the scenes fade.
 		public static GameObject UiRoot() { return Obj("UI Root"); }
 
+		// The scene's orthographic camera, fitted to the screen by MainCameraClass.
+		public static Camera MainCamera()
+		{
+			GameObject go = Obj("Main Camera");
+			Camera camera = go.AddComponent<Camera>();
+			go.AddComponent<MainCameraClass>().portrait = true;
+			return camera;
+		}
+
 		private static GameObject FeedInOutPrefab()
 		{
 			GameObject go = Obj("PrefabFeedInOut");

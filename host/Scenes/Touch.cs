@@ -34,7 +34,7 @@ namespace Host
 		private static void Touch()
 		{
 			GameObject root = UiRoot();
-			Obj("Main Camera").AddComponent<Camera>();
+			MainCamera();
 			GameObject character = Obj("Character");
 			GameObject game = Obj("GameManager");
 			TouchGameManager manager = game.AddComponent<TouchGameManager>();

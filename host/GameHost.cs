@@ -31,6 +31,8 @@ namespace Host
 				if (t.TypeInitializer != null && !t.ContainsGenericParameters) t.TypeInitializer.Invoke(null, null);
 			TapjoyUnity.Tapjoy.ResetForTest();
 			GoogleIAB.ResetForTest();
+			Maio.ResetForTest();
+			GoogleMobileAds.Api.RewardBasedVideoAd.ResetForTest();
 			com.unity3d.player.UnityPlayer.currentActivity = new android.app.Activity();
 			string root = RepositoryRoot();
 			Application.persistentDataPath = Path.GetFullPath(dataFolder);

@@ -79,6 +79,12 @@ public class CampGameManager : MonoBehaviour {
 		Maio.OnFinishedAd     += FinishedAdEventHandler;
 		Maio.OnStartAd        += StartAdEventHandler;
 		Maio.OnClosedAd       += ClosedAdEventHandler;
+
+		rewardBasedVideo = RewardBasedVideoAd.Instance;
+		rewardBasedVideo.OnAdLoaded       += HandleRewardBasedVideoLoaded;
+		rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
+		rewardBasedVideo.OnAdRewarded     += HandleRewardBasedVideoRewarded;
+		rewardBasedVideo.OnAdClosed       += HandleRewardBasedVideoClosed;
 	}
 	
 	void OnDisable()
@@ -90,6 +96,11 @@ public class CampGameManager : MonoBehaviour {
 		Maio.OnFinishedAd     -= FinishedAdEventHandler;
 		Maio.OnStartAd        -= StartAdEventHandler;
 		Maio.OnClosedAd       -= ClosedAdEventHandler;
+
+		rewardBasedVideo.OnAdLoaded       -= HandleRewardBasedVideoLoaded;
+		rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+		rewardBasedVideo.OnAdRewarded     -= HandleRewardBasedVideoRewarded;
+		rewardBasedVideo.OnAdClosed       -= HandleRewardBasedVideoClosed;
 	}
 
 	void Awake(){
@@ -205,6 +216,8 @@ public class CampGameManager : MonoBehaviour {
 				Maio.Start( MEDIA_ID );
 			}	
 		}
+
+		rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), adUnitId);
 	}
 
 	// Update is called once per frame
@@ -252,7 +265,7 @@ public class CampGameManager : MonoBehaviour {
 				recoveryTimerText.text = string.Format( fmt, minute, second );
 				// Grants whole points only and keeps the remainder: 370000 ms elapsed gives 2
 				// points and leaves 10000 ms. The point is added here without a MAX_HP cap.
-				if (recoveryElpsedTime > HP_INTERVAL){
+				if (recoveryElpsedTime >= HP_INTERVAL){
 					int dataHpNum = (int)(recoveryElpsedTime / HP_INTERVAL);
 					userPref.hp = userPref.hp + dataHpNum;
 					hpText.text = userPref.hp.ToString();

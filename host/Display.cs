@@ -9,7 +9,7 @@ namespace Host
 	{
 		public static string Describe(string name)
 		{
-			GameObject go = GameObject.Find(name) ?? Engine.AllObjects().FirstOrDefault(g => g.name == name);
+			GameObject go = GameHost.Find(name) ?? Engine.AllObjects().FirstOrDefault(g => g.name == name);
 			if (go == null) return "show: no object " + name + "\n";
 			StringBuilder s = new StringBuilder();
 			s.AppendFormat("{0}: {1}, position {2}, local {3}, scale {4}\n", go.name, go.activeInHierarchy ? "active" : "inactive",

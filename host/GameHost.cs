@@ -73,6 +73,14 @@ namespace Host
 			}
 		}
 
+		// NAME, or NAME#N: the Nth active object of that name (the rows a list makes from one prefab share theirs).
+		public static GameObject Find(string name)
+		{
+			int hash = name.LastIndexOf('#'), n;
+			if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n)) return GameObject.Find(name);
+			return Engine.AllObjects().Where(g => g.activeInHierarchy && g.name == name.Substring(0, hash)).Skip(n - 1).FirstOrDefault();
+		}
+
 		private static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 		public void Wait(float seconds)
@@ -84,7 +92,7 @@ namespace Host
 		// OnMouseUp and OnClick on the object, refused while its collider is off.
 		private void Tap(string name)
 		{
-			GameObject go = GameObject.Find(name);
+			GameObject go = Find(name);
 			if (go == null) { Console.WriteLine("tap refused: no active object " + name); return; }
 			Behaviour collider = (Behaviour)go.GetComponent<Collider>() ?? go.GetComponent<Collider2D>();
 			if (collider == null || !collider.enabled) { Console.WriteLine("tap refused: the collider of " + name + " is off"); return; }

@@ -9,6 +9,7 @@ namespace Host
 	{
 		private static void DefineMainCampPrefabs()
 		{
+			DefineCampPagePrefabs();
 		}
 
 		private static void MainCamp()
@@ -51,7 +52,7 @@ namespace Host
 			Label("AdTitle", ad);
 			Label("AdDescription", ad);
 			ad.AddComponent<UIButton>().onClick.Add(new EventDelegate(ad.AddComponent<NativeAdManager>(), "OnAdClick"));
-			CampPages(root);
+			CampPages(root, gacha, events);
 
 			GameObject footer = Obj("AnchorFooter", root).At(0, -640);
 			string[] pages = { "OnHomeClick", "OnSkillClick", "OnHihouClick", "OnGalleryClick", "OnShopClick" };
@@ -149,14 +150,6 @@ namespace Host
 			go.AddComponent<BoxCollider>();
 			go.AddComponent<UISprite>().spriteName = "checkbox";
 			return go.AddComponent<UIToggle>();
-		}
-
-		// The skill page, which the footer's ViewPager reads at its start.
-		private static void CampPages(GameObject root)
-		{
-			GameObject skill = Obj("SkillUI", root).At(1100, -725);
-			skill.AddComponent<UIWidget>().height = 1450;
-			skill.AddComponent<ViewSkillUI>();
 		}
 	}
 }

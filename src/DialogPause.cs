@@ -40,9 +40,9 @@ public class DialogPause : MonoBehaviour {
 
 	public void Dismis()
 	{
-		// Snaps back to the position saved in Awake; the lookup is by name, not by this object.
+		// Snaps back to the position saved in Awake and clears the dialog's own flag, both by name.
 		GameObject.Find("DialogPause").transform.position = mPos;
-		mIsShow = false; 
+		GameObject.Find("DialogPause").GetComponent<DialogPause>().mIsShow = false; 
 	}
 	
 	void OnMouseDown ()

@@ -17,7 +17,7 @@ namespace Host
 			ShopGameManager manager = managerObj.AddComponent<ShopGameManager>();
 			ShopEventListener listener = managerObj.AddComponent<ShopEventListener>();
 			Obj("StoreKitEventListener").AddComponent<StoreKitEventListener>();
-			ShopDialog(root);
+			BlueDialog("PrefabBlueDialog", root);
 
 			// The loading curtain: sprites that ShopGameManager.execCartain turns on and off.
 			GameObject loading = Obj("NowLoading", root);
@@ -69,24 +69,6 @@ namespace Host
 			goods.itemName = itemName;
 			goods.eventListener = listener;
 			goods.callbackExecute = purchase;
-		}
-
-		// The blue message dialog, parked off screen at x = -1000 until DialogManager slides it in.
-		private static void ShopDialog(GameObject root)
-		{
-			GameObject dialog = Obj("PrefabBlueDialog", root).At(-1000, 0);
-			dialog.AddComponent<DialogManager>();
-			GameObject body = Obj("ContentBody", dialog);
-			Sprite("BlueDialogBack", body, "dialog_blue");
-			Label("BlueDialogText", body);
-			foreach (string kind in new[] { "Positive", "Nagative" })
-			{
-				GameObject button = Obj("BlueDialog" + kind + "Btn", body);
-				button.AddComponent<BoxCollider>();
-				button.AddComponent<UISprite>().spriteName = "button_blue";
-				button.AddComponent<OnClickButton>();
-				Label("BlueDialog" + kind + "Text", button);
-			}
 		}
 	}
 }

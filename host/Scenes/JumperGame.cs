@@ -39,7 +39,7 @@ namespace Host
 		private static void JumperGame()
 		{
 			GameObject root = UiRoot();
-			Obj("Main Camera").AddComponent<Camera>();
+			MainCamera();
 			GameObject manager = Obj("GameManager");
 			JumperGameManager game = manager.AddComponent<JumperGameManager>();
 			game.mPrefabHp = Resources.Load<GameObject>("prefab/PrefabHp");
@@ -82,7 +82,7 @@ namespace Host
 				Obj(name, dialogContinue).At(name.EndsWith("yes") ? -1f : 1f, -1f).AddComponent<BoxCollider2D>().gameObject.AddComponent<DialogContinue>();
 
 			Sprite("FeedInOut", root, "black").alpha = 0f;
-			JumperBlueDialog(root);
+			BlueDialog("PrefabBlueDialog", root);
 			GameObject continueDialog = Obj("GameContinueDialog", root).At(-1000f, 0);
 			Label("GameStartCrystalCount", continueDialog);
 			Button("ContinueOkButton", continueDialog, buttons, "OnClickContinueOk");
@@ -97,23 +97,6 @@ namespace Host
 			for (int i = 1; i <= columns; i++)
 				Renderer("number_col_" + i, go).gameObject.At(-0.4f * (i - 1), 0);
 			return go;
-		}
-
-		// The message dialog of DialogManager, off-screen until it slides in.
-		private static void JumperBlueDialog(GameObject parent)
-		{
-			GameObject dialog = Obj("PrefabBlueDialog", parent).At(-1000f, 0);
-			dialog.AddComponent<DialogManager>();
-			GameObject body = Obj("ContentBody", dialog);
-			Label("BlueDialogText", body);
-			foreach (string kind in new[] { "Positive", "Nagative" })
-			{
-				GameObject button = Obj("BlueDialog" + kind + "Btn", body);
-				button.AddComponent<BoxCollider>();
-				button.AddComponent<UISprite>();
-				button.AddComponent<OnClickButton>();
-				Label("BlueDialog" + kind + "Text", button);
-			}
 		}
 	}
 }

@@ -86,18 +86,7 @@ namespace Host
 
 		private static void CampDialogs(GameObject root, CampGameManager manager, CampButtonEvent events)
 		{
-			GameObject blue = Dialog("BlueDialogPrefab", root);
-			DialogManager dialog = blue.AddComponent<DialogManager>();
-			dialog.clipOk = Clip("sound/se_ok");
-			dialog.clipCancel = Clip("sound/se_cancel");
-			GameObject content = Obj("ContentBody", blue);
-			Label("BlueDialogText", content);
-			foreach (string b in new[] { "Positive", "Nagative" })
-			{
-				GameObject button = DialogButton("BlueDialog" + b + "Btn", content, null, null);
-				button.AddComponent<OnClickButton>();
-				Label("BlueDialog" + b + "Text", button);
-			}
+			BlueDialog("BlueDialogPrefab", root);
 
 			GameObject recovery = Dialog("HpRecoveryConfirmDialog", root);
 			Label("DialogRecoveryCount", recovery);

@@ -38,6 +38,26 @@ namespace Host
 			return camera;
 		}
 
+		// DialogManager's blue message window with the ContentBody paths it fills in, parked off
+		// screen at x = -1000 until it slides in.
+		public static DialogManager BlueDialog(string name, GameObject parent)
+		{
+			GameObject go = Obj(name, parent).At(-1000, 0);
+			DialogManager dialog = go.AddComponent<DialogManager>();
+			dialog.clipOk = Clip("sound/se_ok");
+			dialog.clipCancel = Clip("sound/se_cancel");
+			GameObject body = Sprite("ContentBody", go, "dialog_blue").gameObject;
+			Label("BlueDialogText", body);
+			foreach (string kind in new[] { "Positive", "Nagative" })
+			{
+				GameObject button = Sprite("BlueDialog" + kind + "Btn", body, "button_blue").gameObject;
+				button.AddComponent<BoxCollider>();
+				button.AddComponent<OnClickButton>();
+				Label("BlueDialog" + kind + "Text", button);
+			}
+			return dialog;
+		}
+
 		private static GameObject FeedInOutPrefab()
 		{
 			GameObject go = Obj("PrefabFeedInOut");

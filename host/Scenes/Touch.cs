@@ -54,28 +54,10 @@ namespace Host
 			Sprite("NewVoice", root, "new_voice");
 			Label("EcpScore", root);
 			Button("BackButton", root, listener, "OnTouchBackButton");
-			BlueDialog(root, game);
-		}
-
-		// The notice window, parked off screen until DialogManager slides it in.
-		private static void BlueDialog(GameObject root, GameObject listener)
-		{
-			GameObject go = Obj("PrefabBlueDialog", root).At(-1000, 0);
-			DialogManager dialog = go.AddComponent<DialogManager>();
-			dialog.eventListhner = listener;
+			DialogManager dialog = BlueDialog("PrefabBlueDialog", root);
+			dialog.eventListhner = game;
 			dialog.positiveCallback = string.Empty;
-			dialog.audioSource = go.AddComponent<AudioSource>();
-			dialog.clipOk = Clip("sound/se_ok");
-			dialog.clipCancel = Clip("sound/se_cancel");
-			GameObject body = Sprite("ContentBody", go, "dialog_blue").gameObject;
-			Label("BlueDialogText", body);
-			foreach (string kind in new[] { "Positive", "Nagative" })
-			{
-				GameObject button = Sprite("BlueDialog" + kind + "Btn", body, "button").gameObject;
-				button.AddComponent<BoxCollider>();
-				button.AddComponent<OnClickButton>();
-				Label("BlueDialog" + kind + "Text", button);
-			}
+			dialog.audioSource = dialog.gameObject.AddComponent<AudioSource>();
 		}
 	}
 }

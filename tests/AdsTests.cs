@@ -59,5 +59,64 @@ namespace Tests
 				Assert.DoesNotContain("MainCameraClass", shown);
 			}
 		}
+
+		private static HostSession AtHome()
+		{
+			HostSession s = new HostSession();
+			File.WriteAllText(Path.Combine(s.Data, "user_other_info.json"), "{\"isHelpViewed\":true}");
+			Assert.Contains("banner top hidden", s.Run("wait 2", "click", "wait 2"));
+			return s;
+		}
+
+		[Fact]
+		public void HeaderBannerOnlyOnTheTouchScreenFooterHiddenInTheShopAndDuringARun()
+		{
+			using (HostSession s = AtHome())
+			{
+				Assert.Contains("banner top shown", s.Run("tap BtnCommunication", "wait 1"));
+				Assert.Contains("banner top hidden", s.Run("wait 1", "tap BackButton", "wait 1.5"));
+				Assert.Contains("banner bottom hidden", s.Run("tap FooterButton_5", "wait 2"));
+				Assert.Contains("banner bottom shown", s.Run("tap BackButton", "wait 1.5"));
+				string log = s.Run("tap GameStartButton", "wait 0.1", "scene");
+				Assert.Contains("banner bottom hidden", log);
+				Assert.Contains("scene: jumper_game", log);
+			}
+		}
+
+		[Fact]
+		public void NativeAdShowsTheAdAndForwardsTapsOnceItHasCome()
+		{
+			using (HostSession s = AtHome())
+			{
+				SceneManager.LoadScene("main_camp");
+				s.Run("wait 0.02");
+				Assert.DoesNotContain("native ad clicked", s.Run("tap AdClickBox"));
+				Assert.Contains("text \"Sponsored\"", s.Run("wait 0.1", "show AdTitle"));
+				Assert.Contains("text \"Advertisement\"", s.Run("show AdDescription"));
+				Assert.Contains("native ad clicked", s.Run("tap AdClickBox"));
+			}
+		}
+
+		[Fact]
+		public void RankingCallbacksLogSuccessForStatusZeroAndTheOpenedRankingIsClearedByAResume()
+		{
+			using (HostSession s = AtHome())
+			{
+				GameObject game = GameObject.Find("GameManager");
+				game.SendMessage("OnLobiuserCreate", "{\"status_code\":\"1\"}");
+				Assert.DoesNotContain("Create user sucess", s.Run("wait 0.1"));
+				game.SendMessage("OnLobiuserCreate", "{\"status_code\":\"0\"}");
+				Assert.Contains("Create user sucess", s.Run("wait 0.1"));
+				game.SendMessage("OnLobiRankingOpen");
+				Assert.True(game.GetComponent<CampGameManager>().isForceEndCancel);
+				s.Run("pause", "resume");
+				Assert.False(game.GetComponent<CampGameManager>().isForceEndCancel);
+
+				SceneManager.LoadScene("game_result");
+				s.Run("wait 0.1");
+				GameObject.Find("GameManager").SendMessage("OnLobiuserCreate", "{\"status_code\":\"0\"}");
+				Assert.Contains("Create user sucess", s.Run("wait 0.1"));
+			}
+		}
 	}
 }

@@ -119,7 +119,6 @@ namespace UnityEngine
 		public void Play(int stateNameHash) { clipTime = 0f; }
 		public void Play(string stateName) { clipTime = 0f; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 
 		internal override void EngineTick()
 		{

@@ -46,11 +46,6 @@ namespace UnityEngine
 			return copy;
 		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return Engine.LiveObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
-		}
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -136,8 +131,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public bool CompareTag(string value) { return tag == value; }
-
 		public static GameObject Find(string name)
 		{
 			if (name.Contains("/"))
@@ -173,7 +166,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-		public bool CompareTag(string value) { return gameObject.tag == value; }
 
 		// Called by the engine once a frame for engine-side components (audio, animators).
 		internal virtual void EngineTick() { }
@@ -193,7 +185,6 @@ namespace UnityEngine
 					Engine.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -250,7 +241,6 @@ namespace UnityEngine
 		}
 
 		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-		public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public void Rotate(Vector3 euler) { localRotation = Quaternion.Euler(localRotation.eulerAngles + euler); }
 
 		// A child's name or an "a/b/c" path; inactive children are found too.

@@ -1,4 +1,3 @@
-using System.IO;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -21,10 +20,8 @@ namespace Tests
 		[Fact]
 		public void InterstitialCallsBackOnCloseAtOnceWhenNotReadyAndAfterALoadError()
 		{
-			using (HostSession s = new HostSession())
+			using (HostSession s = MainCampTests.Home(""))
 			{
-				File.WriteAllText(Path.Combine(s.Data, "user_other_info.json"), "{\"isHelpViewed\":true}");
-				s.Run("wait 2", "click", "wait 2");
 				SceneManager.LoadScene("game_result");
 				s.Run("wait 2.5");
 				AdmobController ads = GameObject.Find("AdObjects").GetComponent<AdmobController>();
@@ -60,19 +57,12 @@ namespace Tests
 			}
 		}
 
-		private static HostSession AtHome()
-		{
-			HostSession s = new HostSession();
-			File.WriteAllText(Path.Combine(s.Data, "user_other_info.json"), "{\"isHelpViewed\":true}");
-			Assert.Contains("banner top hidden", s.Run("wait 2", "click", "wait 2"));
-			return s;
-		}
-
 		[Fact]
 		public void HeaderBannerOnlyOnTheTouchScreenFooterHiddenInTheShopAndDuringARun()
 		{
-			using (HostSession s = AtHome())
+			using (HostSession s = MainCampTests.Home(""))
 			{
+				Assert.False(GameObject.Find("AdObjects").GetComponent<AdManager>().bannerHeader.IsShown);
 				Assert.Contains("banner top shown", s.Run("tap BtnCommunication", "wait 1"));
 				Assert.Contains("banner top hidden", s.Run("wait 1", "tap BackButton", "wait 1.5"));
 				Assert.Contains("banner bottom hidden", s.Run("tap FooterButton_5", "wait 2"));
@@ -86,7 +76,7 @@ namespace Tests
 		[Fact]
 		public void NativeAdShowsTheAdAndForwardsTapsOnceItHasCome()
 		{
-			using (HostSession s = AtHome())
+			using (HostSession s = MainCampTests.Home(""))
 			{
 				SceneManager.LoadScene("main_camp");
 				s.Run("wait 0.02");
@@ -100,7 +90,7 @@ namespace Tests
 		[Fact]
 		public void RankingCallbacksLogSuccessForStatusZeroAndTheOpenedRankingIsClearedByAResume()
 		{
-			using (HostSession s = AtHome())
+			using (HostSession s = MainCampTests.Home(""))
 			{
 				GameObject game = GameObject.Find("GameManager");
 				game.SendMessage("OnLobiuserCreate", "{\"status_code\":\"1\"}");

@@ -1,4 +1,3 @@
-using System.IO;
 using TapjoyUnity;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -8,24 +7,14 @@ namespace Tests
 {
 	public class AndroidShopTests
 	{
-		private const string Rich = "{\"conin\":750,\"character\":1,\"upgrade\":2}";
+		private const string Rich = "'conin':750";
 		private const string Greyed = "colour RGBA(0.72, 0.64, 0.48, 1)";
-
-		private static HostSession AtHome(string master = Rich, string items = null)
-		{
-			HostSession s = new HostSession();
-			File.WriteAllText(Path.Combine(s.Data, "user_other_info.json"), "{\"isHelpViewed\":true}");
-			File.WriteAllText(Path.Combine(s.Data, "user_master_pref.json"), master);
-			if (items != null) File.WriteAllText(Path.Combine(s.Data, "item_info.json"), items);
-			s.Run("wait 2", "click", "wait 2");
-			return s;
-		}
 
 		// Into the shop as the home screen's shop button does (footer banner hidden); the shop
 		// scene is built on the next frame.
 		private static HostSession AtShop(string master = Rich, string items = null)
 		{
-			HostSession s = AtHome(master, items);
+			HostSession s = MainCampTests.Home(master, "", items);
 			GameObject.Find("AdObjects").GetComponent<AdManager>().enableFooterAd(false);
 			SceneManager.LoadScene("android_shop");
 			return s;
@@ -36,7 +25,7 @@ namespace Tests
 		[Fact]
 		public void OpeningShowsSavedCountsRaisesTheCurtainUntilBillingAnswersAndRefusesOwnedGoods()
 		{
-			using (HostSession s = AtShop("{\"conin\":900,\"gameEasyMode\":true}", "{\"hpUpCount\":3,\"continueCount\":4,\"hpRecoveryCount\":5,\"coinBoostCount\":2}"))
+			using (HostSession s = AtShop("'conin':900,'gameEasyMode':true", "'hpUpCount':3,'continueCount':4,'hpRecoveryCount':5,'coinBoostCount':2"))
 			{
 				GoogleIAB.SetSkuForTest(GooglePlayIAB.ITEM_CRYSTAL_SET, "¥360");
 				Assert.Contains("sprite black, alpha 1, enabled", s.Run("wait 0.034", "show NowLoadingCurtain"));
@@ -145,7 +134,7 @@ namespace Tests
 		[Fact]
 		public void HomeScreenTapjoyButtonOpensTheWallOnceItsContentIsReady()
 		{
-			using (HostSession s = AtHome())
+			using (HostSession s = MainCampTests.Home(Rich))
 			{
 				new GameObject("HomeTapjoyButton").AddComponent<CampButtonEvent>().OnOpenTapjoy();
 				Tapjoy.SetBalanceForTest(30);

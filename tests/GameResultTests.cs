@@ -12,9 +12,7 @@ namespace Tests
 		// banner hidden as the game start leaves it, and game_result loaded on the next frame.
 		private static HostSession AtResult(string gameInfo, string treasures)
 		{
-			HostSession s = new HostSession();
-			File.WriteAllText(Path.Combine(s.Data, "user_other_info.json"), "{\"isHelpViewed\":true}");
-			Assert.Contains("scene loaded: main_camp", s.Run("wait 2", "click", "wait 2"));
+			HostSession s = MainCampTests.Home("");
 			File.WriteAllText(Path.Combine(s.Data, "game_info.json"), gameInfo);
 			File.WriteAllText(Path.Combine(s.Data, "hihou_1_pref.json"), "{\"getValue\":\"" + treasures + "\"}");
 			GameObject.Find("AdObjects").GetComponent<AdManager>().enableFooterAd(false);

@@ -58,6 +58,7 @@ namespace Host
 					case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
 					case "key": Input.keysHeld.Add((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Frame(FrameTime); break;
 					case "trigger": Trigger(words[1], words[2]); break;
+					case "send": Send(line); break;
 					case "drag": Drag(Number(words[1]), Number(words[2])); break;
 					case "pinch": Pinch(Number(arg)); break;
 					case "pause": Broadcast("OnApplicationPause", true); Engine.Frame(FrameTime); break;
@@ -100,6 +101,16 @@ namespace Host
 			Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 			foreach (string message in new[] { "OnMouseDown", "OnMouseUp", "OnClick" })
 				go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+			Engine.Frame(FrameTime);
+		}
+
+		// A native SDK's message (UnitySendMessage): METHOD on NAME, with the rest of the line as its argument.
+		private void Send(string line)
+		{
+			string[] parts = line.Trim().Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
+			GameObject go = GameObject.Find(parts[1]);
+			if (go == null) { Console.WriteLine("send refused: no object " + parts[1]); return; }
+			go.SendMessage(parts[2], parts.Length > 3 ? parts[3].Trim() : null);
 			Engine.Frame(FrameTime);
 		}
 

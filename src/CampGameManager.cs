@@ -236,6 +236,13 @@ public class CampGameManager : MonoBehaviour {
 				}
 			}
 		}
+		// Once the time has passed: the interstitial, then the exit dialog; not while the ranking is open.
+		if (isAdShowCloseStart && interTimeStamp < Time.timeSinceLevelLoad){
+			isAdShowCloseStart = false;
+			if (isForceEndCancel == false){
+				GameObject.Find("AdObjects").GetComponent<AdmobController>().ShowInterstitial(gameObject, "OnInterstitialClose");
+			}
+		}
 
 		//HPTimer
 		if ( mHpTimerSpan					< Time.timeSinceLevelLoad ){
@@ -301,6 +308,10 @@ public class CampGameManager : MonoBehaviour {
 		}
 	}
 
+
+	public void OnInterstitialClose(){
+		GameObject.Find("DialogExit").transform.position = Vector3.zero;
+	}
 
 	public void OnGameExitOk(){
 		DateTime dtNow = DateTime.Now;

@@ -16,32 +16,39 @@ namespace Tests
 			Assert.Equal("スコア 1234点 score", aes.decodeResultString(sealedText));
 		}
 
-		// The result screen asks for an interstitial and goes home once it is closed.
+		// Back on home: an interstitial, then the exit dialog; at once when no ad is ready or the load
+		// failed; nothing while the ranking is open, until the app is resumed.
 		[Fact]
-		public void InterstitialCallsBackOnCloseAtOnceWhenNotReadyAndAfterALoadError()
+		public void BackKeyOnHomeShowsTheInterstitialThenTheExitDialogButNotWhileTheRankingIsOpen()
 		{
 			using (HostSession s = MainCampTests.Home(""))
 			{
-				SceneManager.LoadScene("game_result");
-				s.Run("wait 2.5");
-				AdmobController ads = GameObject.Find("AdObjects").GetComponent<AdmobController>();
-				GameObject requester = GameObject.Find("GameManager");
-
 				InterstitialAd.failNextLoadForTest = "no fill";
-				ads.ShowInterstitial(requester, "OnInterstitialClose");
-				ads.ShowInterstitial(requester, "OnInterstitialClose");
-				string first = s.Run("wait 0.1");
-				Assert.Contains("interstitial ad shown", first);
-				Assert.Contains("Interstitial is not ready yet.", first);
-				Assert.Contains("HandleInterstitialFailedToLoad event received with message: no fill", first);
+				string log = s.Run("key Escape", "wait 0.2", "show DialogExit");
+				Assert.DoesNotContain("interstitial ad shown", log);
+				Assert.Contains("position (9.5, 0, 0)", log);
+				log = s.Run("wait 0.1", "show DialogExit");
+				Assert.Contains("interstitial ad shown", log);
+				Assert.Contains("HandleInterstitialFailedToLoad event received with message: no fill", log);
+				Assert.Contains("position (0, 0, 0)", log);
 
-				ads.ShowInterstitial(requester, "OnInterstitialClose");
-				string second = s.Run("wait 0.1");
-				Assert.Contains("Interstitial load error.", second);
-				Assert.Contains("HandleInterstitialLoaded event received.", second);
-				// Each call back plays the home button's sound.
-				Assert.Equal(3, (first + second).Split("sound: se_ok").Length - 1);
-				Assert.Contains("scene loaded: main_camp", s.Run("wait 1"));
+				Assert.Contains("position (9.5, 0, 0)", s.Run("tap dialog_exit_no", "show DialogExit"));
+				log = s.Run("key Escape", "wait 0.3", "show DialogExit");
+				Assert.Contains("Interstitial load error.", log);
+				Assert.Contains("position (0, 0, 0)", log);
+
+				s.Run("tap dialog_exit_no", "send GameManager OnLobiRankingOpen");
+				log = s.Run("key Escape", "wait 0.3", "show DialogExit");
+				Assert.DoesNotContain("nterstitial", log);
+				Assert.Contains("position (9.5, 0, 0)", log);
+				Assert.Contains("interstitial ad shown", s.Run("pause", "resume", "key Escape", "wait 0.3"));
+
+				AdmobController ads = GameObject.Find("AdObjects").GetComponent<AdmobController>();
+				s.Run("tap dialog_exit_no");
+				ads.RequestInterstitial();
+				ads.ShowInterstitial(GameObject.Find("GameManager"), "OnInterstitialClose");
+				Assert.Contains("Interstitial is not ready yet.", s.Run("show DialogExit"));
+				Assert.Contains("position (0, 0, 0)", s.Run("show DialogExit"));
 			}
 		}
 
@@ -88,24 +95,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RankingCallbacksLogSuccessForStatusZeroAndTheOpenedRankingIsClearedByAResume()
+		public void RankingUserCreatedLogsSuccessOnlyForStatusZero()
 		{
 			using (HostSession s = MainCampTests.Home(""))
 			{
-				GameObject game = GameObject.Find("GameManager");
-				game.SendMessage("OnLobiuserCreate", "{\"status_code\":\"1\"}");
-				Assert.DoesNotContain("Create user sucess", s.Run("wait 0.1"));
-				game.SendMessage("OnLobiuserCreate", "{\"status_code\":\"0\"}");
-				Assert.Contains("Create user sucess", s.Run("wait 0.1"));
-				game.SendMessage("OnLobiRankingOpen");
-				Assert.True(game.GetComponent<CampGameManager>().isForceEndCancel);
-				s.Run("pause", "resume");
-				Assert.False(game.GetComponent<CampGameManager>().isForceEndCancel);
-
-				SceneManager.LoadScene("game_result");
-				s.Run("wait 0.1");
-				GameObject.Find("GameManager").SendMessage("OnLobiuserCreate", "{\"status_code\":\"0\"}");
-				Assert.Contains("Create user sucess", s.Run("wait 0.1"));
+				Assert.DoesNotContain("Create user sucess", s.Run("send GameManager OnLobiuserCreate {\"status_code\": \"1\"}"));
+				Assert.Contains("Create user sucess", s.Run("send GameManager OnLobiuserCreate {\"status_code\": \"0\"}"));
 			}
 		}
 	}

@@ -90,13 +90,15 @@ namespace Host
 		}
 
 		// A tap as the engine and NGUI deliver it: the touch on the screen, then OnMouseDown,
-		// OnMouseUp and OnClick on the object, refused while its collider is off.
+		// OnMouseUp and OnClick on the object, refused while its collider is off or its widget hidden.
 		private void Tap(string name)
 		{
 			GameObject go = Find(name);
 			if (go == null) { Console.WriteLine("tap refused: no active object " + name); return; }
 			Behaviour collider = (Behaviour)go.GetComponent<Collider>() ?? go.GetComponent<Collider2D>();
 			if (collider == null || !collider.enabled) { Console.WriteLine("tap refused: the collider of " + name + " is off"); return; }
+			UIWidget widget = go.GetComponent<UIWidget>();
+			if (widget != null && !widget.enabled) { Console.WriteLine("tap refused: the widget of " + name + " is hidden"); return; }
 			Input.mouseButton0Down = true;
 			Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 			foreach (string message in new[] { "OnMouseDown", "OnMouseUp", "OnClick" })

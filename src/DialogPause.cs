@@ -40,9 +40,10 @@ public class DialogPause : MonoBehaviour {
 
 	public void Dismis()
 	{
-		// Snaps back to the position saved in Awake and clears the dialog's own flag, both by name.
-		GameObject.Find("DialogPause").transform.position = mPos;
-		GameObject.Find("DialogPause").GetComponent<DialogPause>().mIsShow = false; 
+		// Snaps the dialog back to the position its own Awake saved and clears its own flag.
+		DialogPause dialog = GameObject.Find("DialogPause").GetComponent<DialogPause>();
+		dialog.transform.position = dialog.mPos;
+		dialog.mIsShow = false; 
 	}
 	
 	void OnMouseDown ()

@@ -71,10 +71,9 @@ namespace Host
 			GameObject pause = Obj("PauseButton", null, "Button").At(2.5f, 4.5f);
 			pause.AddComponent<BoxCollider2D>();
 			pause.AddComponent<PauseButton>();
-			// dialog_pause_no sits on the dialog's origin: its Dismis puts the dialog back where the button was.
 			GameObject dialogPause = Obj("DialogPause").At(0, 9.2f);
 			dialogPause.AddComponent<DialogPause>();
-			GameObject pauseNo = Obj("dialog_pause_no", dialogPause, "Button");
+			GameObject pauseNo = Obj("dialog_pause_no", dialogPause, "Button").At(0, -1f);
 			pauseNo.AddComponent<BoxCollider2D>();
 			pauseNo.AddComponent<DialogPause>();
 			GameObject dialogContinue = Obj("DialogContinue").At(0, 9.2f);
@@ -82,7 +81,8 @@ namespace Host
 				Obj(name, dialogContinue).At(name.EndsWith("yes") ? -1f : 1f, -1f).AddComponent<BoxCollider2D>().gameObject.AddComponent<DialogContinue>();
 
 			Sprite("FeedInOut", root, "black").alpha = 0f;
-			BlueDialog("PrefabBlueDialog", root);
+			DialogManager blueDialog = BlueDialog("PrefabBlueDialog", root);
+			blueDialog.audioSource = blueDialog.gameObject.AddComponent<AudioSource>();
 			GameObject continueDialog = Obj("GameContinueDialog", root).At(-1000f, 0);
 			Label("GameStartCrystalCount", continueDialog);
 			Button("ContinueOkButton", continueDialog, buttons, "OnClickContinueOk");

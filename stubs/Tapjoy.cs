@@ -1,7 +1,8 @@
 // Stand-in for the Tapjoy offerwall SDK: a connection flag, a held virtual-currency balance (0 unless
 // a test sets it) and placements whose content is ready on the next frame while connected and whose
-// wall the player opens and closes (printed). No network.
+// wall the player opens and closes (printed), giving a reward only where a test has set one. No network.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace TapjoyUnity
@@ -54,11 +55,12 @@ namespace TapjoyUnity
 		{
 			IsConnected = false;
 			balance = 0;
+			TJPlacement.rewards.Clear();
 			Generation++;
 		}
 	}
 
-	/// <summary>A request the offerwall makes of the app with a reward; the stand-in makes none.</summary>
+	/// <summary>A request the offerwall makes of the app with a reward.</summary>
 	public class TJActionRequest
 	{
 	}
@@ -72,6 +74,14 @@ namespace TapjoyUnity
 
 		private readonly string name;
 		private bool contentReady;
+
+		internal static readonly Dictionary<string, KeyValuePair<string, int>> rewards = new Dictionary<string, KeyValuePair<string, int>>();
+
+		/// <summary>Test hook: the next showing of the placement of that name gives this reward.</summary>
+		public static void SetRewardForTest(string placementName, string itemId, int quantity)
+		{
+			rewards[placementName] = new KeyValuePair<string, int>(itemId, quantity);
+		}
 
 		private TJPlacement(string name)
 		{
@@ -109,12 +119,17 @@ namespace TapjoyUnity
 			return contentReady;
 		}
 
-		/// <summary>Shows the placement; the player closes it on the next frame.</summary>
+		/// <summary>Shows the placement, asking the app to grant its reward if it has one; the player closes it on the next frame.</summary>
 		public void ShowContent()
 		{
 			if (!contentReady) return;
 			contentReady = false;
 			Debug.Log("Tapjoy placement " + name + " shown");
+			KeyValuePair<string, int> reward;
+			if (rewards.TryGetValue(name, out reward)) {
+				rewards.Remove(name);
+				if (OnRewardRequest != null) OnRewardRequest(this, new TJActionRequest(), reward.Key, reward.Value);
+			}
 			int generation = Tapjoy.Generation;
 			Engine.Later(() => {
 				if (generation != Tapjoy.Generation) return;

@@ -132,6 +132,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LoginBonusRewardGivesAHundredCoinsOnce()
+		{
+			using (HostSession s = AtShop())
+			{
+				TJPlacement.SetRewardForTest("LoginBonus", "bonus", 1);
+				s.Run("wait 0.5");
+				Assert.Equal("850", Text(s, "DialogCoinCount"));
+				Assert.Contains("\"conin\":850", s.File("user_master_pref.json"));
+				SceneManager.LoadScene("android_shop");
+				Assert.Contains("Tapjoy placement LoginBonus closed", s.Run("wait 0.5"));
+				Assert.Equal("850", Text(s, "DialogCoinCount"));
+			}
+		}
+
+		[Fact]
 		public void HomeScreenTapjoyButtonOpensTheWallOnceItsContentIsReady()
 		{
 			using (HostSession s = MainCampTests.Home(Rich))

@@ -90,17 +90,16 @@ public static class GoogleIAB
 	private static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
 	private static readonly HashSet<string> payable = new HashSet<string>();
 	private static readonly Dictionary<string, string> prices = new Dictionary<string, string>();
-	private static int generation;
 
 	public static void init(string publicKey)
 	{
-		Later(GoogleIABManager.RaiseBillingSupported);
+		Engine.Later(GoogleIABManager.RaiseBillingSupported);
 	}
 
 	/// <summary>Answers with every owned purchase and the details of the asked SKUs that are known.</summary>
 	public static void queryInventory(string[] skus)
 	{
-		Later(() => {
+		Engine.Later(() => {
 			var details = new List<GoogleSkuInfo>();
 			foreach (string sku in skus) {
 				string price;
@@ -113,7 +112,7 @@ public static class GoogleIAB
 	/// <summary>The Play purchase dialog: paid only for a product a test made payable.</summary>
 	public static void purchaseProduct(string sku)
 	{
-		Later(() => {
+		Engine.Later(() => {
 			if (Find(sku) != null) {
 				Debug.Log("Google Play purchase of " + sku + " refused: already owned");
 				GoogleIABManager.RaisePurchaseFailed("Item already owned", ResponseItemAlreadyOwned);
@@ -131,7 +130,7 @@ public static class GoogleIAB
 
 	public static void consumeProduct(string sku)
 	{
-		Later(() => {
+		Engine.Later(() => {
 			GooglePurchase purchase = Find(sku);
 			if (purchase != null) {
 				owned.Remove(purchase);
@@ -160,26 +159,17 @@ public static class GoogleIAB
 		prices[sku] = price;
 	}
 
-	/// <summary>Test hook: nothing owned, payable or known; pending answers dropped (subscribers are kept).</summary>
+	/// <summary>Test hook: nothing owned, payable or known; subscribers are kept.</summary>
 	public static void ResetForTest()
 	{
 		owned.Clear();
 		payable.Clear();
 		prices.Clear();
-		generation++;
 	}
 
 	private static GooglePurchase Find(string sku)
 	{
 		return owned.Find(p => p.productId == sku);
-	}
-
-	private static void Later(Action action)
-	{
-		int requestGeneration = generation;
-		Engine.Later(() => {
-			if (requestGeneration == generation) action();
-		});
 	}
 }
 

@@ -1,21 +1,16 @@
 // Stand-in for the Google Mobile Ads (AdMob) SDK: banners, interstitials and rewarded videos that
 // "show" by printing a line; a load succeeds on the next frame. No network.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize("Banner");
-		public static readonly AdSize SmartBanner = new AdSize("SmartBanner");
+		public static readonly AdSize Banner = new AdSize();
+		public static readonly AdSize SmartBanner = new AdSize();
 
-		private readonly string name;
-
-		private AdSize(string name) { this.name = name; }
-
-		public override string ToString() { return name; }
+		private AdSize() { }
 	}
 
 	public enum AdPosition { Top, Bottom }
@@ -24,35 +19,21 @@ namespace GoogleMobileAds.Api
 	{
 		public const string TestDeviceSimulator = "SIMULATOR";
 
-		public IList<string> TestDevices { get; private set; }
-		public IDictionary<string, string> Extras { get; private set; }
-
-		private AdRequest(List<string> testDevices, Dictionary<string, string> extras)
-		{
-			TestDevices = testDevices.AsReadOnly();
-			Extras = extras;
-		}
-
 		public class Builder
 		{
-			private readonly List<string> testDevices = new List<string>();
-			private readonly Dictionary<string, string> extras = new Dictionary<string, string>();
-
 			public Builder AddTestDevice(string deviceId)
 			{
-				testDevices.Add(deviceId);
 				return this;
 			}
 
 			public Builder AddExtra(string key, string value)
 			{
-				extras[key] = value;
 				return this;
 			}
 
 			public AdRequest Build()
 			{
-				return new AdRequest(new List<string>(testDevices), new Dictionary<string, string>(extras));
+				return new AdRequest();
 			}
 		}
 	}
@@ -71,15 +52,11 @@ namespace GoogleMobileAds.Api
 	/// <summary>A banner at the top or bottom of the screen; it appears once loaded.</summary>
 	public class BannerView
 	{
-		public string AdUnitId { get; private set; }
-		public AdSize Size { get; private set; }
 		public AdPosition Position { get; private set; }
 		public bool IsShown { get; private set; }
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
-			AdUnitId = adUnitId;
-			Size = adSize;
 			Position = position;
 		}
 
@@ -118,13 +95,10 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-		public string AdUnitId { get; private set; }
-
 		private bool loaded;
 
 		public InterstitialAd(string adUnitId)
 		{
-			AdUnitId = adUnitId;
 		}
 
 		// Test hook: the next load of an interstitial fails with this message (no fill, no network).
@@ -173,15 +147,12 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdClosed;
 
 		private bool loaded;
-		private int generation;
 
 		private RewardBasedVideoAd() { }
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
-			int requestGeneration = generation;
 			Engine.Later(() => {
-				if (requestGeneration != generation) return;
 				loaded = true;
 				if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
 			});
@@ -204,11 +175,10 @@ namespace GoogleMobileAds.Api
 			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}
 
-		/// <summary>Test hook: forgets a loaded or loading video (subscribers are kept).</summary>
+		/// <summary>Test hook: forgets a loaded video (subscribers are kept).</summary>
 		public static void ResetForTest()
 		{
 			Instance.loaded = false;
-			Instance.generation++;
 		}
 	}
 }

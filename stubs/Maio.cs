@@ -20,7 +20,6 @@ public static class Maio
 
 	private static bool ready;
 	private static bool loading;
-	private static int generation;
 
 	public static bool CanShow()
 	{
@@ -31,9 +30,7 @@ public static class Maio
 	{
 		if (ready || loading) return;
 		loading = true;
-		int startGeneration = generation;
 		Engine.Later(() => {
-			if (startGeneration != generation) return;
 			loading = false;
 			ready = true;
 			if (OnChangedCanShow != null) OnChangedCanShow(ZoneId, true);
@@ -58,6 +55,5 @@ public static class Maio
 	{
 		ready = false;
 		loading = false;
-		generation++;
 	}
 }

@@ -18,9 +18,6 @@ namespace TapjoyUnity
 
 		private static int balance;
 
-		/// <summary>Bumped by ResetForTest so answers still pending from before are dropped.</summary>
-		internal static int Generation { get; private set; }
-
 		public static void Connect()
 		{
 			IsConnected = true;
@@ -44,19 +41,12 @@ namespace TapjoyUnity
 			balance = amount;
 		}
 
-		/// <summary>Test hook: the balance held now.</summary>
-		public static int GetBalanceForTest()
-		{
-			return balance;
-		}
-
-		/// <summary>Test hook: disconnected, balance 0, pending placement answers dropped (subscribers are kept).</summary>
+		/// <summary>Test hook: disconnected, balance 0, no rewards (subscribers are kept).</summary>
 		public static void ResetForTest()
 		{
 			IsConnected = false;
 			balance = 0;
 			TJPlacement.rewards.Clear();
-			Generation++;
 		}
 	}
 
@@ -102,9 +92,7 @@ namespace TapjoyUnity
 		public void RequestContent()
 		{
 			bool connected = Tapjoy.IsConnected;
-			int generation = Tapjoy.Generation;
 			Engine.Later(() => {
-				if (generation != Tapjoy.Generation) return;
 				if (connected) {
 					contentReady = true;
 					if (OnContentReady != null) OnContentReady(this);
@@ -130,9 +118,7 @@ namespace TapjoyUnity
 				rewards.Remove(name);
 				if (OnRewardRequest != null) OnRewardRequest(this, new TJActionRequest(), reward.Key, reward.Value);
 			}
-			int generation = Tapjoy.Generation;
 			Engine.Later(() => {
-				if (generation != Tapjoy.Generation) return;
 				Debug.Log("Tapjoy placement " + name + " closed");
 				if (OnContentDismiss != null) OnContentDismiss(this);
 			});

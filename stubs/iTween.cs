@@ -52,7 +52,7 @@ public class iTween : MonoBehaviour
 		tween.isLocal = kind == Kind.Scale || (args.Contains("islocal") && Convert.ToBoolean(args["islocal"], CultureInfo.InvariantCulture));
 		if (args.Contains("time")) tween.time = ToFloat(args["time"]);
 		if (args.Contains("delay")) tween.delay = ToFloat(args["delay"]);
-		if (args.Contains("easetype")) tween.easeType = ToEase(args["easetype"]);
+		if (args.Contains("easetype")) tween.easeType = (EaseType)args["easetype"];
 	}
 
 	private void Stop()
@@ -120,13 +120,6 @@ public class iTween : MonoBehaviour
 	}
 
 	private static float ToFloat(object value) { return Convert.ToSingle(value, CultureInfo.InvariantCulture); }
-
-	private static EaseType ToEase(object value)
-	{
-		if (value is EaseType ease) return ease;
-		EaseType parsed;
-		return value != null && Enum.TryParse(value.ToString(), true, out parsed) ? parsed : EaseType.linear;
-	}
 
 	// Easing curves: t from 0 to 1 gives 0 to 1 (elastic and bounce overshoot or bounce in between).
 	private static float Ease(EaseType type, float t)

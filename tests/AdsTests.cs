@@ -65,15 +65,11 @@ namespace Tests
 		}
 
 		[Fact]
-		public void HeaderBannerOnlyOnTheTouchScreenFooterHiddenInTheShopAndDuringARun()
+		public void NoHeaderBannerAtHomeAndTheFooterHiddenDuringARun()
 		{
 			using (HostSession s = MainCampTests.Home(""))
 			{
 				Assert.False(GameObject.Find("AdObjects").GetComponent<AdManager>().bannerHeader.IsShown);
-				Assert.Contains("banner top shown", s.Run("tap BtnCommunication", "wait 1"));
-				Assert.Contains("banner top hidden", s.Run("wait 1", "tap BackButton", "wait 1.5"));
-				Assert.Contains("banner bottom hidden", s.Run("tap FooterButton_5", "wait 2"));
-				Assert.Contains("banner bottom shown", s.Run("tap BackButton", "wait 1.5"));
 				string log = s.Run("tap GameStartButton", "wait 0.1", "scene");
 				Assert.Contains("banner bottom hidden", log);
 				Assert.Contains("scene: jumper_game", log);

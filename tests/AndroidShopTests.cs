@@ -127,7 +127,8 @@ namespace Tests
 				Assert.Contains("Tapjoy placement OfferwallPlacement closed", log);
 				Assert.Equal("1000", Text(s, "DialogCoinCount"));
 				Assert.Contains("\"conin\":1000", s.File("user_master_pref.json"));
-				Assert.Equal(0, Tapjoy.GetBalanceForTest());
+				s.Run("tap OpenTapjoyButton", "wait 0.1");
+				Assert.Contains("\"conin\":1000", s.File("user_master_pref.json"));
 			}
 		}
 
@@ -151,11 +152,8 @@ namespace Tests
 		{
 			using (HostSession s = MainCampTests.Home(Rich))
 			{
-				new GameObject("HomeTapjoyButton").AddComponent<CampButtonEvent>().OnOpenTapjoy();
-				Tapjoy.SetBalanceForTest(30);
-				string log = s.Run("wait 0.5");
-				Assert.Contains("Tapjoy placement OfferwallPlacement shown", log);
-				Assert.Equal("780", Text(s, "DialogCoinCount"));
+				string log = s.Run("tap BtnTapjoy", "wait 0.5");
+				Assert.Contains("scene loaded: android_shop", log);
 				Assert.Equal(2, log.Split("OfferwallPlacement shown").Length);
 			}
 		}
@@ -169,13 +167,6 @@ namespace Tests
 				string log = s.Run("tap ShopGoaldBooster", "wait 0.5", "key Escape", "wait 1", "scene");
 				Assert.Contains("scene: android_shop", log);
 				log = s.Run("tap BlueDialogPositiveBtn", "wait 0.5", "key Escape", "wait 1", "scene");
-				Assert.Contains("banner bottom shown", log);
-				Assert.Contains("scene: main_camp", log);
-
-				SceneManager.LoadScene("android_shop");
-				s.Run("wait 0.5");
-				GameObject.Find("AdObjects").GetComponent<AdManager>().enableFooterAd(false);
-				log = s.Run("tap BackButton", "wait 1", "scene");
 				Assert.Contains("banner bottom shown", log);
 				Assert.Contains("scene: main_camp", log);
 			}

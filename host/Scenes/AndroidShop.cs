@@ -6,10 +6,6 @@ namespace Host
 	// Scene "android_shop".
 	public static partial class Scenes
 	{
-		private static void DefineShopPrefabs()
-		{
-		}
-
 		private static void AndroidShop()
 		{
 			GameObject root = UiRoot();

@@ -7,11 +7,6 @@ namespace Host
 	// buttons are not tagged Button, so they stay tappable while the menu buttons are switched off.
 	public static partial class Scenes
 	{
-		private static void DefineMainCampPrefabs()
-		{
-			DefineCampPagePrefabs();
-		}
-
 		private static void MainCamp()
 		{
 			GameObject game = Obj("GameManager");

@@ -19,14 +19,13 @@ namespace Host
 			Resources.DefinePrefab("prefab/PrefabFeedInOut", FeedInOutPrefab);
 			Resources.DefinePrefab("prefab/PrefabChara1", () => CharaPrefab(1));
 			Resources.DefinePrefab("prefab/PrefabChara2", () => CharaPrefab(2));
-			DefineMainCampPrefabs();
+			DefineCampPagePrefabs();
 			DefineTouchPrefabs();
 			DefineJumperPrefabs();
 			DefineResultPrefabs();
-			DefineShopPrefabs();
 		}
 
-		// The root of the NGUI widgets, and the full-screen sprite that FeedInOut and the scenes fade.
+		// The root of the NGUI widgets.
 		public static GameObject UiRoot() { return Obj("UI Root"); }
 
 		// The scene's orthographic camera, fitted to the screen by MainCameraClass.

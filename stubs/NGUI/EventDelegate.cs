@@ -1,5 +1,5 @@
 // Stand-in for NGUI's EventDelegate: a target script and a method name, called by reflection when a
-// button is clicked, a toggle changes or a tween finishes.
+// button is clicked or a tween finishes.
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -10,7 +10,6 @@ public class EventDelegate
 	public MonoBehaviour target;
 	public string methodName;
 
-	public EventDelegate() { }
 	public EventDelegate(MonoBehaviour target, string methodName)
 	{
 		this.target = target;
@@ -40,6 +39,4 @@ public class EventDelegate
 		foreach (EventDelegate d in list.ToArray())
 			if (d != null) d.Execute();
 	}
-
-	public override string ToString() { return (target == null ? "null" : target.GetType().Name) + "/" + methodName; }
 }

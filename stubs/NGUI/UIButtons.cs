@@ -23,12 +23,10 @@ public class UIButton : MonoBehaviour
 public class UIToggle : MonoBehaviour
 {
 	public bool value;
-	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	public void OnClick()
 	{
 		if (!enabled) return;
 		value = !value;
-		EventDelegate.Execute(onChange);
 	}
 }

@@ -14,11 +14,7 @@ namespace UnityEngine
 		internal AndroidJavaObject(object instance) { this.instance = instance; type = instance.GetType(); }
 		protected AndroidJavaObject(Type type) { this.type = type; }
 
-		public AndroidJavaObject(string className, params object[] args)
-			: this(Activator.CreateInstance(FindType(className), args.Select(Unwrap).ToArray())) { }
-
 		public T Call<T>(string methodName, params object[] args) { return Wrap<T>(Invoke(instance, methodName, args)); }
-		public void Call(string methodName, params object[] args) { Invoke(instance, methodName, args); }
 
 		protected object Invoke(object target, string methodName, object[] args)
 		{

@@ -113,12 +113,10 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		public List<AnimationEvent> events = new List<AnimationEvent>();
-		private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		private float clipTime = -1f;
 
 		public void Play(int stateNameHash) { clipTime = 0f; }
-		public void Play(string stateName) { clipTime = 0f; }
-		public void SetBool(string name, bool value) { bools[name] = value; }
+		public void SetBool(string name, bool value) { }
 
 		internal override void EngineTick()
 		{

@@ -141,7 +141,6 @@ namespace UnityEngine
 			Time.deltaTime = dt;
 			Time.time += dt;
 			Time.timeSinceLevelLoad += dt;
-			Time.frameCount++;
 			List<Action> now = later;
 			later = new List<Action>();
 			foreach (Action a in now) Guard(a);
@@ -207,7 +206,6 @@ namespace UnityEngine
 			SceneManager.activeScene = null;
 			Resources.Clear();
 			Time.time = Time.timeSinceLevelLoad = Time.deltaTime = 0;
-			Time.frameCount = 0;
 			Input.EndFrame();
 		}
 
@@ -253,7 +251,6 @@ namespace UnityEngine
 		public static float time;
 		public static float deltaTime;
 		public static float timeSinceLevelLoad;
-		public static int frameCount;
 	}
 
 	public enum KeyCode { None, Escape, Home, Menu }
@@ -320,7 +317,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogFormat(string format, params object[] args) { Console.WriteLine(format, args); }
-		public static void LogWarning(object message) { Console.WriteLine("warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("error: " + message); }
 		public static void LogException(Exception e) { Console.WriteLine("exception: " + e.GetType().Name + ": " + e.Message); }
 	}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model: Object, GameObject, Component, Behaviour,
-// MonoBehaviour and Transform, with the lifecycle of DESIGN.md ("Engine behaviour the scripts rely on").
+// MonoBehaviour and Transform, with the lifecycle the scripts rely on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -61,7 +61,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -162,10 +161,6 @@ namespace UnityEngine
 		internal void Attach(GameObject owner) { gameObject = owner; }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		// Called by the engine once a frame for engine-side components (audio, animators).
 		internal virtual void EngineTick() { }

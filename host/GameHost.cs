@@ -110,7 +110,7 @@ namespace Host
 		private void Send(string line)
 		{
 			string[] parts = line.Trim().Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
-			GameObject go = GameObject.Find(parts[1]);
+			GameObject go = Find(parts[1]);
 			if (go == null) { Console.WriteLine("send refused: no object " + parts[1]); return; }
 			go.SendMessage(parts[2], parts.Length > 3 ? parts[3].Trim() : null);
 			Engine.Frame(FrameTime);

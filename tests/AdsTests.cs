@@ -47,8 +47,9 @@ namespace Tests
 				s.Run("tap dialog_exit_no");
 				ads.RequestInterstitial();
 				ads.ShowInterstitial(GameObject.Find("GameManager"), "OnInterstitialClose");
-				Assert.Contains("Interstitial is not ready yet.", s.Run("show DialogExit"));
-				Assert.Contains("position (0, 0, 0)", s.Run("show DialogExit"));
+				log = s.Run("show DialogExit");
+				Assert.Contains("Interstitial is not ready yet.", log);
+				Assert.Contains("position (0, 0, 0)", log);
 			}
 		}
 

@@ -91,7 +91,10 @@ public class AdmobController : MonoBehaviour
 		Debug.Log ("Request UNITY_ANDROID");
 
 				
-		// Initialize an InterstitialAd.
+		// Initialize an InterstitialAd, releasing the previous one.
+		if (this.interstitial != null) {
+			this.interstitial.Destroy ();
+		}
 		this.interstitial = new InterstitialAd(unitId);
 		this.interstitial.OnAdLoaded += HandleInterstitialLoaded;
 		this.interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;

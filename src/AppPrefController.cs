@@ -43,8 +43,8 @@ public class AppPrefController {
 		try {
 			StreamReader sr = File.OpenText(getUserMasterPrefFileName());
 			string fileStr = sr.ReadToEnd();
-			ret = LitJson.JsonMapper.ToObject<UserMasterPref>(fileStr);
 			sr.Close();
+			ret = LitJson.JsonMapper.ToObject<UserMasterPref>(fileStr);
 		}
 		catch(Exception e) {
 			Debug.Log (e.Message);
@@ -74,8 +74,8 @@ public class AppPrefController {
 			int charIndex = getCharacterIndex();
 			StreamReader sr = File.OpenText(getSkillPrefFileName(charIndex));
 			string fileStr = sr.ReadToEnd();
-			ret = LitJson.JsonMapper.ToObject<SkillMasterPref>(fileStr);
 			sr.Close();
+			ret = LitJson.JsonMapper.ToObject<SkillMasterPref>(fileStr);
 			string[] replacearray2 = new string []{","};
 			// Levels are stored as one comma-separated string. If there are fewer entries than
 			// level.Length, or an entry is not an integer, the exception makes the whole record
@@ -123,8 +123,8 @@ public class AppPrefController {
 		try {
 			StreamReader sr = File.OpenText(getGameInfoPrefFileName());
 			string fileStr = sr.ReadToEnd();
-			ret = LitJson.JsonMapper.ToObject<GameStartInfo>(fileStr);
 			sr.Close();
+			ret = LitJson.JsonMapper.ToObject<GameStartInfo>(fileStr);
 			decimal res;
 			// Score is kept as a string, and any value that does not parse as a decimal is read
 			// back as "0".
@@ -159,8 +159,8 @@ public class AppPrefController {
 		try {
 			StreamReader sr = File.OpenText(getItemInfoPrefFileName());
 			string fileStr = sr.ReadToEnd();
-			ret = LitJson.JsonMapper.ToObject<ItemInfoPref>(fileStr);
 			sr.Close();
+			ret = LitJson.JsonMapper.ToObject<ItemInfoPref>(fileStr);
 		}
 		catch(Exception e) {
 			Debug.Log (e.Message);
@@ -187,8 +187,8 @@ public class AppPrefController {
 			int charIndex = getCharacterIndex();
 			StreamReader sr = File.OpenText(getHihouPrefFileName(charIndex));
 			string fileStr = sr.ReadToEnd();
-			ret = LitJson.JsonMapper.ToObject<HihouPref>(fileStr);
 			sr.Close();
+			ret = LitJson.JsonMapper.ToObject<HihouPref>(fileStr);
 		}
 		catch(Exception e) {
 			Debug.Log (e.Message);
@@ -215,8 +215,8 @@ public class AppPrefController {
 			int charIndex = getCharacterIndex();
 			StreamReader sr = File.OpenText(getGalleryPrefFileName(charIndex));
 			string fileStr = sr.ReadToEnd();
-			ret = LitJson.JsonMapper.ToObject<GalleryPref>(fileStr);
 			sr.Close();
+			ret = LitJson.JsonMapper.ToObject<GalleryPref>(fileStr);
 		}
 		catch(Exception e) {
 			Debug.Log (e.Message);
@@ -242,8 +242,8 @@ public class AppPrefController {
 		try {
 			StreamReader sr = File.OpenText(getUserOtherInfoPrefFileName());
 			string fileStr = sr.ReadToEnd();
-			ret = LitJson.JsonMapper.ToObject<UserOtherInfoPref>(fileStr);
 			sr.Close();
+			ret = LitJson.JsonMapper.ToObject<UserOtherInfoPref>(fileStr);
 		}
 		catch(Exception e) {
 			Debug.Log (e.Message);

@@ -120,7 +120,7 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
         UnityEngine.GameObject.Find("BlackCurtain").GetComponent<UISprite>().enabled = false;
         ButtonTool buttonTool = new ButtonTool();
         buttonTool.ButtonTagControl(true);
-        UnityEngine.Vector3 a = new UnityEngine.Vector3(-1000f, 0f);
+        UnityEngine.Vector3 a = new UnityEngine.Vector3(0f, 0f);
         gameObject.transform.localPosition = a;
         System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
         // Unlike the show tween, this one is local. It sends the dialog back to x = -1000.
@@ -153,7 +153,7 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
         UnityEngine.GameObject.Find("BlackCurtain").GetComponent<UISprite>().enabled = false;
         ButtonTool buttonTool = new ButtonTool();
         buttonTool.ButtonTagControl(true);
-        UnityEngine.Vector3 a = new UnityEngine.Vector3(-1000f, 0f);
+        UnityEngine.Vector3 a = new UnityEngine.Vector3(0f, 0f);
         gameObject.transform.localPosition = a;
         System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
         hashtable.Add("islocal", true);
@@ -170,7 +170,7 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
         UnityEngine.GameObject.Find("BlackCurtain").GetComponent<UISprite>().enabled = false;
         ButtonTool buttonTool = new ButtonTool();
         buttonTool.ButtonTagControl(true);
-        UnityEngine.Vector3 a = new UnityEngine.Vector3(-1000f, 0f);
+        UnityEngine.Vector3 a = new UnityEngine.Vector3(0f, 0f);
         gameObject.transform.localPosition = a;
         System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
         hashtable.Add("islocal", true);
@@ -254,16 +254,16 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Loads from the given URL and writes the downloaded bytes to the target path. Each outcome is
-    /// logged.
+    /// Loads from the given URL and, when it succeeds, writes the downloaded bytes to the target
+    /// path. Each outcome is logged.
     /// </summary>
     private System.Collections.IEnumerator CopyWallpaper(string from, string to)
     {
         UnityEngine.WWW www = new UnityEngine.WWW(from);
         yield return www;
-        System.IO.File.WriteAllBytes(to, www.bytes);
         if (www.error == null)
         {
+            System.IO.File.WriteAllBytes(to, www.bytes);
             UnityEngine.Debug.Log("WWW Ok!: " + www.text);
         }
         else

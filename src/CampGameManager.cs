@@ -271,10 +271,12 @@ public class CampGameManager : MonoBehaviour {
 				int second = ((int)(maxRecoveryTime - (60000 * minute)) - ((int)maxRecoveryTime % 1000)) / 1000;
 				recoveryTimerText.text = string.Format( fmt, minute, second );
 				// Grants whole points only and keeps the remainder: 370000 ms elapsed gives 2
-				// points and leaves 10000 ms. The point is added here without a MAX_HP cap.
+				// points and leaves 10000 ms. The point is added here without a MAX_HP cap, and the
+				// timestamp moves as in updateUserScores, so that time is not granted again.
 				if (recoveryElpsedTime >= HP_INTERVAL){
 					int dataHpNum = (int)(recoveryElpsedTime / HP_INTERVAL);
 					userPref.hp = userPref.hp + dataHpNum;
+					otherPref.exitAppTimestamp = DateTime.Now.Ticks.ToString();
 					hpText.text = userPref.hp.ToString();
 					recoveryElpsedTime = recoveryElpsedTime - (dataHpNum * HP_INTERVAL);
 				}

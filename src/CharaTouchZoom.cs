@@ -70,6 +70,7 @@ public class CharaTouchZoom : MonoBehaviour
                 if (UnityEngine.Input.touchCount > 1)
                 {
                     this.pinchStatusNext = PINCH_STATUS.PINCH;
+                    this.pinchLength = UnityEngine.Vector2.Distance(UnityEngine.Input.GetTouch(0).position, UnityEngine.Input.GetTouch(1).position);
                 }
                 break;
  
@@ -85,8 +86,7 @@ public class CharaTouchZoom : MonoBehaviour
         // 状態推移
         while (this.pinchStatusNext != PINCH_STATUS.NONE)
         {
-            // pinchLength is not reset on entering PINCH, so the first pinch frame compares
-            // against the last stored length.
+            // pinchLength is set on entering PINCH, so the first pinch frame makes no step.
             this.pinchStatus = this.pinchStatusNext;
             this.pinchStatusNext = PINCH_STATUS.NONE;
         }

@@ -7,9 +7,10 @@ public class FeedInOutTerminater : MonoBehaviour {
 	public bool isEnd = false;
 	
 	public void Update() {
-		// Sends only after timeStamp has passed and only when isEnd is set and a callback name is
+		// Sends once, after timeStamp has passed and only when isEnd is set and a callback name is
 		// given.
 		if (isEnd && Time.timeSinceLevelLoad > timeStamp && callbackFunction != string.Empty) {
+			isEnd = false;
 			lisnerObj.SendMessage(callbackFunction);
 		}
 	}

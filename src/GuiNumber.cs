@@ -101,8 +101,8 @@ public class GuiNumber : MonoBehaviour {
 	private void setNumDisplay(decimal val) {
 		string sVal = val.ToString();
 		if(mZeroFillFlg) {
-			// With zero fill, 7 on three columns reads "007". Every column reads a digit, so the
-			// text needs at least mMaxColNum characters.
+			// With zero fill, 7 on three columns reads "007"; without it the columns past the
+			// text are left blank.
 			sVal = sVal.PadLeft(mMaxColNum, '0');
 		}
 	
@@ -116,7 +116,7 @@ public class GuiNumber : MonoBehaviour {
 
 		for(int ii=0; ii<mMaxColNum; ii++) {
 			SpriteRenderer renderer = (SpriteRenderer)mNumSprites[ii];
-			renderer.sprite = mSprites[int.Parse(numStr[ii])];
+			renderer.sprite = ii < numStr.Length ? mSprites[int.Parse(numStr[ii])] : null;
 		}
 	}
 }

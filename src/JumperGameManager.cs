@@ -292,14 +292,14 @@ public class JumperGameManager : MonoBehaviour {
 
 		// Androidのメニュー・戻るキー
 		if (Application.platform == RuntimePlatform.Android) {
-			// GetKey is true every frame the key is held, so the pause and dialog setup repeat
-			// while it is down.
+			// GetKey is true every frame the key is held; the pause and dialog setup run only when
+			// not already paused.
 			if (Input.GetKey(KeyCode.Menu) ||
 				Input.GetKey(KeyCode.Escape)) {
 
-				// Only pauses during live play; before the first tap or after death the key is
-				// ignored.
-				if (mGameStart && mPlayerAlive) {
+				// Only pauses during live play; before the first tap, after death or while paused the
+				// key is ignored.
+				if (mGameStart && mPlayerAlive && mGamePause == false) {
 
 					PauseGame ();
 

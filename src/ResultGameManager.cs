@@ -82,13 +82,14 @@ public class ResultGameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Ignored until the fade-in finishes, so neither the back key nor the button can trigger a
-	/// second fade-out.
+	/// Ignored until the fade-in finishes and once it has run, so neither the back key nor the
+	/// button can trigger a second fade-out.
 	/// </summary>
 	public void OnBackMainCamp() {
 		if (isAnimationFinish == false) {
 			return;
 		}
+		isAnimationFinish = false;
 
 		sound.playOkSe();
 		FeedInOut efeed = gameObject.AddComponent<FeedInOut> ();

@@ -94,10 +94,10 @@ public class ShopGameManager : MonoBehaviour {
 		//スクロール領域設定
 		UIPanel panel = GameObject.Find("Scroll View").GetComponent<UIPanel>() ;
 		// The bottom of the scroll clip region is moved to the footer's y so the list does not
-		// draw under the footer.
+		// draw under the footer; y is the region's centre and w its height.
 		float footerY = GameObject.Find("FooterWidget").transform.localPosition.y;
 		Vector4 clip = panel.baseClipRegion;
-		clip.y = footerY ;
+		clip.y = footerY + clip.w / 2;
 		panel.baseClipRegion = clip;
 
 
@@ -108,7 +108,7 @@ public class ShopGameManager : MonoBehaviour {
 	void Update () {
 		if (Application.platform == RuntimePlatform.Android) {
 			// GetKey is true on every frame the key is held, so OnBackMainCamp can run several
-			// times; isNoBack blocks it while loading.
+			// times; isNoBack blocks it while loading and once it has run.
 			if (Input.GetKey (KeyCode.Menu) || Input.GetKey (KeyCode.Escape)) {
 				this.OnBackMainCamp ();
 			}
@@ -163,10 +163,12 @@ public class ShopGameManager : MonoBehaviour {
 
 
 	public void OnBackMainCamp(){
-		// While the loading curtain is up (isNoBack), leaving the screen is refused.
+		// While the loading curtain is up or the screen is already being left (isNoBack), leaving
+		// the screen is refused.
 		if (this.isNoBack) {
 			return;
 		}
+		this.isNoBack = true;
 
 		GameObject.Find("AdObjects").GetComponent<AdManager>().enableFooterAd(true);
 

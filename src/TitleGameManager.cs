@@ -50,19 +50,21 @@ public class TitleGameManager : MonoBehaviour {
 
 		//android端末の場合は権限チェックを行う
 
-		//現在のActivityを取得する
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-		//jp.seldevel.unitytools.PermissionChecker を取得
-		//(UnityTools をJarファイルに一気にまとめ、メソッドを上書き、
-		//外部ストレージ権限のチェックを追加したClass
-		AndroidJavaClass permClass = new AndroidJavaClass ("jp.seldevel.unitytools.PermissionChecker");
+		if (Application.platform == RuntimePlatform.Android) {
+			//現在のActivityを取得する
+			AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+			//jp.seldevel.unitytools.PermissionChecker を取得
+			//(UnityTools をJarファイルに一気にまとめ、メソッドを上書き、
+			//外部ストレージ権限のチェックを追加したClass
+			AndroidJavaClass permClass = new AndroidJavaClass ("jp.seldevel.unitytools.PermissionChecker");
 		
-		// Asks the Android plugin to request external storage write permission at startup.
-		string[] PERMISSION = {"android.permission.WRITE_EXTERNAL_STORAGE"};	//外部ストレージの書き込み権限
-		//PermissionChecker.requestAndroidPermissionsに権限を引数に渡して実行
-		//これで権限をリクエストしているかチェックし、未リクエストならリクエストしてくれます
-		permClass.CallStatic ("requestAndroidPermissions",activity,PERMISSION);
+			// Asks the Android plugin to request external storage write permission at startup.
+			string[] PERMISSION = {"android.permission.WRITE_EXTERNAL_STORAGE"};	//外部ストレージの書き込み権限
+			//PermissionChecker.requestAndroidPermissionsに権限を引数に渡して実行
+			//これで権限をリクエストしているかチェックし、未リクエストならリクエストしてくれます
+			permClass.CallStatic ("requestAndroidPermissions",activity,PERMISSION);
+		}
 	}
 
 	// Use this for initialization

@@ -32,6 +32,7 @@ public class TouchGameManager : MonoBehaviour
 	private CharacterControler charaCtl;
 	private UILabel labelExp;
 	private bool isFirst = true;
+	private bool isNoBack = false;
 
 	public void Awake()
 	{
@@ -71,8 +72,8 @@ public class TouchGameManager : MonoBehaviour
 	{
 		if(Application.platform == RuntimePlatform.Android)
 		{
-			// Home and Escape are polled with GetKey, so this can fire on several frames while the
-			// key is held.
+			// Home and Escape are polled with GetKey, so this fires on every frame the key is held;
+			// OnBackMainCamp acts only on the first.
 			if(Input.GetKey(KeyCode.Home) || Input.GetKey(KeyCode.Escape)){
 				OnBackMainCamp();
 			}
@@ -83,8 +84,8 @@ public class TouchGameManager : MonoBehaviour
 			FeedInOut inout = gameObject.AddComponent<FeedInOut>();
 			inout.feedIn(gameObject,string.Empty);
 		}
-		// isPlayCancel blocks touches until stopTimeStamp; leaving the scene sets it without a
-		// timestamp refresh, so it only clears once the old time has passed.
+		// isPlayCancel blocks touches until stopTimeStamp; leaving the scene sets it until the
+		// scene changes.
 		if(isPlayCancel && Time.timeSinceLevelLoad > stopTimeStamp)
 		{
 			isPlayCancel = false;
@@ -162,12 +163,18 @@ public class TouchGameManager : MonoBehaviour
 
 	public void OnBackMainCamp()
 	{
+		if (isNoBack)
+		{
+			return;
+		}
+		isNoBack = true;
 		GameObject adObjs = GameObject.Find("AdObjects");
 		if( adObjs != null )
 		{
 			adObjs.GetComponent<AdManager>().enableHeaderAd(false);
 		}
 		isPlayCancel = true;
+		stopTimeStamp = float.MaxValue;
 		sound.playCancelSe();
 		AppPrefController.saveUserMasterPref(prefUser);
 		AppPrefController.saveSkillMasterPref(prefSkill);

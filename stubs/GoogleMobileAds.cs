@@ -123,6 +123,12 @@ namespace GoogleMobileAds.Api
 			return loaded;
 		}
 
+		/// <summary>Releases the ad; it can no longer be shown.</summary>
+		public void Destroy()
+		{
+			loaded = false;
+		}
+
 		/// <summary>Plays the ad through: opening, then the player closes it.</summary>
 		public void Show()
 		{

@@ -166,7 +166,8 @@ namespace Tests
 				Assert.Contains("open URL: https://contact.example/", s.Run("wait 0.5", "tap QueryButton"));
 				string log = s.Run("tap ShopGoaldBooster", "wait 0.5", "key Escape", "wait 1", "scene");
 				Assert.Contains("scene: android_shop", log);
-				log = s.Run("tap BlueDialogPositiveBtn", "wait 0.5", "key Escape", "wait 1", "scene");
+				log = s.Run("tap BlueDialogPositiveBtn", "wait 0.5", "key Escape", "key Escape", "show PrefabFeedInOut(Clone)#3", "wait 1", "scene");
+				Assert.Contains("no object PrefabFeedInOut(Clone)#3", log);
 				Assert.Contains("banner bottom shown", log);
 				Assert.Contains("scene: main_camp", log);
 			}

@@ -61,6 +61,7 @@ namespace Tests
 						s.Run("wait 2");
 					}
 					Assert.Contains("sound: se_ok", s.Run(leave));
+					Assert.DoesNotContain("se_ok", s.Run(leave));
 					Assert.Contains("PrefabFeedInOut(Clone): active", s.Run("show PrefabFeedInOut(Clone)"));
 					string log = s.Run("wait 0.4", "scene");
 					Assert.Contains("scene: game_result", log);

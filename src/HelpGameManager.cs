@@ -25,9 +25,9 @@ public class HelpGameManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Application.platform == RuntimePlatform.Android) {
-			if (Input.GetKey (KeyCode.Home) || Input.GetKey (KeyCode.Escape)) {
-				// While the key is held this runs every frame and keeps pushing the deadline back;
-				// the load happens only after it is released.
+			if ((Input.GetKey (KeyCode.Home) || Input.GetKey (KeyCode.Escape)) && isNextOk == false) {
+				// Runs once; isNextOk stays set until the load, so a held key neither repeats the
+				// sound nor pushes the deadline back.
 				onClickGoHomeButtom();
 			}
 		}

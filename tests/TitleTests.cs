@@ -20,8 +20,8 @@ namespace Tests
 				Assert.Contains("\"character\":1", first.File("user_master_pref.json"));
 				Assert.Contains("\"exp_v2\":\"321\"", first.File("skill_1_pref.json"));
 
-				log = first.Run("tap BackButton", "wait 0.3", "scene");
-				Assert.Contains("sound: se_ok", log);
+				log = first.Run("tap BackButton", "key Escape", "wait 0.3", "scene");
+				Assert.Equal(2, log.Split("sound: se_ok").Length);
 				Assert.Contains("scene: help", log);
 				Assert.Contains("scene: main_camp", first.Run("wait 0.3", "scene"));
 			}

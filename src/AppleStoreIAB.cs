@@ -2,7 +2,4 @@ using UnityEngine;
 
 public class AppleStoreIAB : MonoBehaviour
 {
-    public AppleStoreIAB()
-    {
-    }
 }

@@ -4,10 +4,6 @@
 /// </summary>
 public class CampButtonEvent : UnityEngine.MonoBehaviour
 {
-    public CampButtonEvent()
-    {
-    }
-
     public void OnGameStartDown()
     {
         ItemInfoPref itemInfoPref = AppPrefController.loadItemInfoPref();
@@ -17,21 +13,21 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
         {
             if (itemInfoPref.hpRecoveryCount <= 0)
             {
-                CampSoundManager component = UnityEngine.GameObject.Find("GameManager").GetComponent<CampSoundManager>();
-                component.playNgSe();
+                CampSoundManager soundManager = UnityEngine.GameObject.Find("GameManager").GetComponent<CampSoundManager>();
+                soundManager.playNgSe();
                 // With no recovery items left, the YES button calls OnShopClick on FooterButton_5.
                 // NO has no callback and only closes the dialog.
-                DialogManager component2 = UnityEngine.GameObject.Find("BlueDialogPrefab").GetComponent<DialogManager>();
-                component2.positiveButton = "YES";
-                component2.nagativeButton = "NO";
-                component2.message = "体力が足りません！\n体力は３分毎に１回復します。回復の\"体力クリスタル\"はショップで販売中です！\nショップを開きますか？";
-                component2.positiveCallback = "OnShopClick";
-                component2.nagativeCallback = string.Empty;
-                component2.eventListhner = UnityEngine.GameObject.Find("FooterButton_5");
-                component2.showDialog();
+                DialogManager dialog = UnityEngine.GameObject.Find("BlueDialogPrefab").GetComponent<DialogManager>();
+                dialog.positiveButton = "YES";
+                dialog.nagativeButton = "NO";
+                dialog.message = "体力が足りません！\n体力は３分毎に１回復します。回復の\"体力クリスタル\"はショップで販売中です！\nショップを開きますか？";
+                dialog.positiveCallback = "OnShopClick";
+                dialog.nagativeCallback = string.Empty;
+                dialog.eventListhner = UnityEngine.GameObject.Find("FooterButton_5");
+                dialog.showDialog();
                 return;
             }
-            UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("HpRecoveryConfirmDialog");
+            UnityEngine.GameObject recoveryDialog = UnityEngine.GameObject.Find("HpRecoveryConfirmDialog");
             UnityEngine.GameObject.Find("DialogRecoveryCount").GetComponent<UILabel>().text = itemInfoPref.hpRecoveryCount.ToString();
             ButtonTool buttonTool = new ButtonTool();
             // Menu buttons are switched off while the dialog is open. OnRecoveryOk and
@@ -39,13 +35,12 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
             buttonTool.ButtonTagControl(false);
             // The dialog is parked at x = -1000 and then tweened to the origin over 0.3 s, so it
             // slides in from the left.
-            UnityEngine.Vector3 v = new UnityEngine.Vector3(-1000f, 0f);
-            gameObject.transform.localPosition = v;
+            recoveryDialog.transform.localPosition = new UnityEngine.Vector3(-1000f, 0f);
             System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
             hashtable.Add("x", 0);
             hashtable.Add("y", 0);
             hashtable.Add("time", 0.3f);
-            iTween.MoveTo(gameObject, hashtable);
+            iTween.MoveTo(recoveryDialog, hashtable);
             return;
         }
         else
@@ -54,37 +49,35 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
             // whether to use it. Otherwise the round starts at once.
             if (itemInfoPref.hpUpCount > 0)
             {
-                UnityEngine.GameObject gameObject2 = UnityEngine.GameObject.Find("GameStartDialog");
+                UnityEngine.GameObject startDialog = UnityEngine.GameObject.Find("GameStartDialog");
                 // Both the button and its collider are enabled, so the toggle looks active and
                 // also receives taps.
                 UnityEngine.GameObject.Find("ToggleUseHpUpItem").GetComponent<UIButton>().isEnabled = true;
                 UnityEngine.GameObject.Find("ToggleUseHpUpItem").GetComponent<UnityEngine.BoxCollider>().enabled = true;
                 UnityEngine.GameObject.Find("GameStartCrystalCount").GetComponent<UILabel>().text = itemInfoPref.hpUpCount.ToString();
-                ButtonTool buttonTool2 = new ButtonTool();
-                buttonTool2.ButtonTagControl(false);
-                UnityEngine.Vector3 v2 = new UnityEngine.Vector3(-1000f, 0f);
-                gameObject2.transform.localPosition = v2;
-                System.Collections.Hashtable hashtable2 = new System.Collections.Hashtable();
-                hashtable2.Add("x", 0);
-                hashtable2.Add("y", 0);
-                hashtable2.Add("time", 0.3f);
-                iTween.MoveTo(gameObject2, hashtable2);
+                ButtonTool buttonTool = new ButtonTool();
+                buttonTool.ButtonTagControl(false);
+                startDialog.transform.localPosition = new UnityEngine.Vector3(-1000f, 0f);
+                System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
+                hashtable.Add("x", 0);
+                hashtable.Add("y", 0);
+                hashtable.Add("time", 0.3f);
+                iTween.MoveTo(startDialog, hashtable);
                 return;
             }
             // With no HP-up item the toggle is never enabled here. OnDialogGameStart still reads
             // its current value.
             this.OnDialogGameStart();
-            return;
         }
     }
 
     public void OnDialogGameStart()
     {
-        CampGameManager component = UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>();
+        CampGameManager gameManager = UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>();
         GameStartInfo gameStartInfo = new GameStartInfo();
-        if (component.analytics != null)
+        if (gameManager.analytics != null)
         {
-            component.analytics.LogScreen("GameStart");
+            gameManager.analytics.LogScreen("GameStart");
         }
         // The toggle's state is read whether or not the start dialog was shown.
         gameStartInfo.useHpUp = UnityEngine.GameObject.Find("ToggleUseHpUpItem").GetComponent<UIToggle>().value;
@@ -95,8 +88,8 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
         {
             gameStartInfo.coinBoost = true;
         }
-        gameStartInfo.expBoost = component.isExpFeverTime();
-        gameStartInfo.easyMode = component.isEasyMode;
+        gameStartInfo.expBoost = gameManager.isExpFeverTime();
+        gameStartInfo.easyMode = gameManager.isEasyMode;
         // Easy mode is copied into otherPref before the save, so the stored value matches this
         // round.
         UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>().otherPref.enableEasyMode = gameStartInfo.easyMode;
@@ -106,30 +99,28 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
         AppPrefController.saveUserOtherInfoPref(UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>().otherPref);
         AppPrefController.saveGameInfoPref(gameStartInfo);
         // AdObjects may be absent, hence the null check before hiding the footer ad.
-        UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("AdObjects");
-        if (gameObject != null)
+        UnityEngine.GameObject adObjects = UnityEngine.GameObject.Find("AdObjects");
+        if (adObjects != null)
         {
-            gameObject.GetComponent<AdManager>().enableFooterAd(false);
+            adObjects.GetComponent<AdManager>().enableFooterAd(false);
         }
         UnityEngine.SceneManagement.SceneManager.LoadScene("jumper_game");
     }
 
     public void OnGameStartCancel()
     {
-        UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("GameStartDialog");
+        UnityEngine.GameObject startDialog = UnityEngine.GameObject.Find("GameStartDialog");
         UnityEngine.GameObject.Find("BlackCurtain").GetComponent<UISprite>().enabled = false;
         ButtonTool buttonTool = new ButtonTool();
         buttonTool.ButtonTagControl(true);
-        UnityEngine.Vector3 a = new UnityEngine.Vector3(0f, 0f);
-        gameObject.transform.localPosition = a;
+        startDialog.transform.localPosition = new UnityEngine.Vector3(0f, 0f);
         System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
         // Unlike the show tween, this one is local. It sends the dialog back to x = -1000.
         hashtable.Add("islocal", true);
         hashtable.Add("x", -1000);
         hashtable.Add("y", 0);
         hashtable.Add("time", 0.3f);
-        iTween.MoveTo(gameObject, hashtable);
-        return;
+        iTween.MoveTo(startDialog, hashtable);
     }
 
     public void OnRecoveryOk()
@@ -139,8 +130,8 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
         UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>().userPref.hp = 20;
         UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>().maxRecoveryTime = 0L;
         UnityEngine.GameObject.Find("PowerCounter").GetComponent<UILabel>().text = UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>().userPref.hp.ToString();
-        CampSoundManager component = UnityEngine.GameObject.Find("GameManager").GetComponent<CampSoundManager>();
-        component.playRecoverySe();
+        CampSoundManager soundManager = UnityEngine.GameObject.Find("GameManager").GetComponent<CampSoundManager>();
+        soundManager.playRecoverySe();
         ItemInfoPref itemInfoPref = AppPrefController.loadItemInfoPref();
         itemInfoPref.hpRecoveryCount--;
         // The count is kept from going below 0 in case this runs when no item is left.
@@ -149,36 +140,32 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
             itemInfoPref.hpRecoveryCount = 0;
         }
         AppPrefController.saveItemInfoPref(itemInfoPref);
-        UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("HpRecoveryConfirmDialog");
+        UnityEngine.GameObject recoveryDialog = UnityEngine.GameObject.Find("HpRecoveryConfirmDialog");
         UnityEngine.GameObject.Find("BlackCurtain").GetComponent<UISprite>().enabled = false;
         ButtonTool buttonTool = new ButtonTool();
         buttonTool.ButtonTagControl(true);
-        UnityEngine.Vector3 a = new UnityEngine.Vector3(0f, 0f);
-        gameObject.transform.localPosition = a;
+        recoveryDialog.transform.localPosition = new UnityEngine.Vector3(0f, 0f);
         System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
         hashtable.Add("islocal", true);
         hashtable.Add("x", -1000);
         hashtable.Add("y", 0);
         hashtable.Add("time", 0.3f);
-        iTween.MoveTo(gameObject, hashtable);
-        return;
+        iTween.MoveTo(recoveryDialog, hashtable);
     }
 
     public void OnRecoveryCancel()
     {
-        UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("HpRecoveryConfirmDialog");
+        UnityEngine.GameObject recoveryDialog = UnityEngine.GameObject.Find("HpRecoveryConfirmDialog");
         UnityEngine.GameObject.Find("BlackCurtain").GetComponent<UISprite>().enabled = false;
         ButtonTool buttonTool = new ButtonTool();
         buttonTool.ButtonTagControl(true);
-        UnityEngine.Vector3 a = new UnityEngine.Vector3(0f, 0f);
-        gameObject.transform.localPosition = a;
+        recoveryDialog.transform.localPosition = new UnityEngine.Vector3(0f, 0f);
         System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
         hashtable.Add("islocal", true);
         hashtable.Add("x", -1000);
         hashtable.Add("y", 0);
         hashtable.Add("time", 0.3f);
-        iTween.MoveTo(gameObject, hashtable);
-        return;
+        iTween.MoveTo(recoveryDialog, hashtable);
     }
 
     /// <summary>
@@ -224,17 +211,17 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
         UnityEngine.Debug.Log("path:" + path);
         // The relative source path of the wallpaper for the current character, e.g.
         // wallpaper/3/wallpaper_1.jpg.
-        string text = string.Format("wallpaper/{0}/wallpaper_1.jpg", userMasterPref.character);
+        string sourcePath = string.Format("wallpaper/{0}/wallpaper_1.jpg", userMasterPref.character);
         // The native copy reports success as a bool. Only that result decides which message is
         // shown.
-        bool flag = new UnityEngine.AndroidJavaClass("jp.seldevel.unitytools.WallPaperCopyTool").CallStatic<bool>("copyWallPaper", new object[]
+        bool copied = new UnityEngine.AndroidJavaClass("jp.seldevel.unitytools.WallPaperCopyTool").CallStatic<bool>("copyWallPaper", new object[]
         {
             new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"),
-            text,
+            sourcePath,
             path
         });
         UnityEngine.Debug.Log("file copy done");
-        if (!flag)
+        if (!copied)
         {
             message = "壁紙をストレージに保存しようとしましたが失敗しました。";
         }
@@ -242,15 +229,15 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
         {
             message = "壁紙をストレージに保存しました。";
         }
-        DialogManager component = UnityEngine.GameObject.Find("BlueDialogPrefab").GetComponent<DialogManager>();
-        component.message = message;
-        component.positiveButton = "YES";
+        DialogManager dialog = UnityEngine.GameObject.Find("BlueDialogPrefab").GetComponent<DialogManager>();
+        dialog.message = message;
+        dialog.positiveButton = "YES";
         // An empty negative label gives a single-button notice with no callbacks.
-        component.nagativeButton = string.Empty;
-        component.positiveCallback = string.Empty;
-        component.nagativeCallback = string.Empty;
-        component.eventListhner = base.gameObject;
-        component.showDialog(false);
+        dialog.nagativeButton = string.Empty;
+        dialog.positiveCallback = string.Empty;
+        dialog.nagativeCallback = string.Empty;
+        dialog.eventListhner = gameObject;
+        dialog.showDialog(false);
     }
 
     /// <summary>

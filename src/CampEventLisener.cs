@@ -1,9 +1,5 @@
 public class CampEventLisener : UnityEngine.MonoBehaviour
 {
-    public CampEventLisener()
-    {
-    }
-
     public void onCharaComunicationButton()
     {
         // Buttons are disabled before the fade so that no second tap can fire during the
@@ -17,7 +13,7 @@ public class CampEventLisener : UnityEngine.MonoBehaviour
         FeedInOut feedInOut = new FeedInOut();
         // feedOut calls goTouchScene by name when the fade-out ends, so that method name must not
         // change.
-        feedInOut.feedOut(base.gameObject, "goTouchScene");
+        feedInOut.feedOut(gameObject, "goTouchScene");
     }
 
     public void goTouchScene()

@@ -77,7 +77,7 @@ public class CampSoundManager : MonoBehaviour {
 			voiceAudio.Stop();
 		}
 		// Loads the clip from Resources at the given path on every call.
-		voiceAudio.clip = (AudioClip)Resources.Load<AudioClip>(path);
+		voiceAudio.clip = Resources.Load<AudioClip>(path);
 		voiceAudio.Play();
 	}
 }

@@ -15,7 +15,7 @@ public class GetHihouList : MonoBehaviour {
 		// Rank and sprite of each treasure come from this table.
 		this.hihou = new HihouParams ();
 
-		this.grid = (UIGrid)this.gameObject.transform.FindChild ("GridHihou").gameObject.GetComponent<UIGrid> ();
+		this.grid = this.gameObject.transform.FindChild ("GridHihou").gameObject.GetComponent<UIGrid> ();
 	}
 
 	// Use this for initialization
@@ -41,11 +41,11 @@ public class GetHihouList : MonoBehaviour {
 			item.transform.localScale = new Vector3 (1, 1, 1);
 			
 			
-			UISprite itemRank = (UISprite)item.transform.FindChild ("ItemRank").GetComponent<UISprite> ();
+			UISprite itemRank = item.transform.FindChild ("ItemRank").GetComponent<UISprite> ();
 			// Each entry must parse to 0-23, the indexes of HihouParams.hihou.
 			itemRank.spriteName = "itemrank_" + this.hihou.hihou [int.Parse (value)].rank.ToString ();
 			
-			UISprite hihouImage = (UISprite)item.transform.FindChild ("HihouImage").GetComponent<UISprite> ();
+			UISprite hihouImage = item.transform.FindChild ("HihouImage").GetComponent<UISprite> ();
 			hihouImage.spriteName = this.hihou.hihou [int.Parse (value)].spriteName;
 		
 			
@@ -56,7 +56,7 @@ public class GetHihouList : MonoBehaviour {
 
 		// The "none" label hides only when at least one treasure was added.
 		if (count > 0) {
-			((UILabel)GameObject.Find ("HentekoinNone").GetComponent<UILabel> ()).enabled = false;
+			GameObject.Find ("HentekoinNone").GetComponent<UILabel> ().enabled = false;
 		}
 	}
 }//CLASS END

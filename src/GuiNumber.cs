@@ -26,7 +26,7 @@ public class GuiNumber : MonoBehaviour {
 		// digit.
 		for(int ii=0; ii<mMaxColNum; ii++) {
 			string objName = string.Format("number_col_{0}",ii + 1);
-			SpriteRenderer renderer =  (SpriteRenderer)transform.FindChild(objName).gameObject.GetComponent<SpriteRenderer>();
+			SpriteRenderer renderer =  transform.FindChild(objName).gameObject.GetComponent<SpriteRenderer>();
 			mNumSprites.Add(renderer);
 		}
 	}
@@ -78,8 +78,7 @@ public class GuiNumber : MonoBehaviour {
 		decimal dif = value - mValue ;
 		// Step is the gap over 30, truncated. For 0 to 100 the step is 3, reaching 100 in 34
 		// frames. For gaps under 30 the step is ±1, one unit per frame.
-		decimal append = (decimal)((int)(dif / 30)) ;
-		mAppendVal = append;
+		mAppendVal = (int)(dif / 30) ;
 		if(mAppendVal == 0) {
 			if(dif > 0)mAppendVal = 1;
 			else if(dif < 0)mAppendVal = -1;

@@ -68,7 +68,7 @@ public class JumperButtonEvent : MonoBehaviour {
 		// Adds the doubled score when expBoost is on, the same doubling the result screen shows.
 		userMaster.totalEx = ((Int64.Parse (userMaster.totalEx)) + (manager.mPointScore * expBoot)).ToString ();
 		skillMaster.exp_v2 = ((Int64.Parse (skillMaster.exp_v2)) + (manager.mPointScore * expBoot)).ToString ();
-		userMaster.conin = (int) userMaster.conin + (int) manager.mJumpScore;
+		userMaster.conin = userMaster.conin + (int) manager.mJumpScore;
 		AppPrefController.saveUserMasterPref (userMaster);
 		AppPrefController.saveSkillMasterPref (skillMaster);
 		

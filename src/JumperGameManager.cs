@@ -557,7 +557,7 @@ public class JumperGameManager : MonoBehaviour {
 		}
 
 		// ポイントスコアの処理
-		mPointScore += (long)((float)mAddPonit * jumpBoost);
+		mPointScore += (long)(mAddPonit * jumpBoost);
 		mDisplayPointScore.setNumberValue (this.mPointScore);
 
 		mSound.playCheckPoint (itemFlg);

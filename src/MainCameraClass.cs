@@ -14,7 +14,7 @@ public class MainCameraClass : MonoBehaviour {
 	void Awake () {
 		int tWidth = portrait ? fixHeight : fixWidth;
 		int tHeight = portrait ? fixWidth : fixHeight;
-		Rect pos = calc_aspect ((float)tWidth, (float)tHeight, out resolutionScale);
+		Rect pos = calc_aspect (tWidth, tHeight, out resolutionScale);
 		GetComponent<Camera>().rect = new Rect (0, 0, 1, 1);
 		// Works out to size * (2 - resolutionScale). For example, a 1136x640 design on a 1024x768
 		// screen gives a scale of about 0.751, so a size of 5 becomes about 6.25.

@@ -54,7 +54,7 @@ public class ViewPager : MonoBehaviour
 			         Vector3 skillUiPos = sk_ui.transform.localPosition;
 				     skillUiPos.y = sk_ui.GetComponent<UIWidget>().height / 2 * -1;
 				     sk_ui.transform.localPosition = skillUiPos;
-				     sk_ui.GetComponent<ViewSkillUI>().createSkillItemList((decimal)long.Parse(manager.skillPref.exp_v2));  break;
+				     sk_ui.GetComponent<ViewSkillUI>().createSkillItemList(long.Parse(manager.skillPref.exp_v2));  break;
 			case 2:  GameObject hi_ui = GameObject.Find("HihouUI");
 				     hi_ui.GetComponent<ViewHihouUI>().createHihouItemList();  break;
 			case 3:  GameObject gl_ui = GameObject.Find("GalleryUI");

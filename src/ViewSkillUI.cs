@@ -16,7 +16,7 @@ public class ViewSkillUI : MonoBehaviour
         SkillParams skillData = new SkillParams();
 		GameObject pos    = GameObject.Find("ScrollViewSkillUIAnchor");
 
-        float startY      = (float)headerSpacerSize;
+        float startY      = headerSpacerSize;
         float footerY     = 0.0f;
 
         for (int i = 0; i < skillData.skill.Length; i++) {
@@ -33,7 +33,7 @@ public class ViewSkillUI : MonoBehaviour
 			item.transform.FindChild("ItemTitle").gameObject.GetComponent<UILabel> ().text = skillData.skill [i].name;
             skillBtn.checkEnable(nowExp);
         }
-        pos.transform.FindChild("FooterMargin").gameObject.transform.localPosition = new Vector3(15.0f, (float)footerY);
+        pos.transform.FindChild("FooterMargin").gameObject.transform.localPosition = new Vector3(15.0f, footerY);
     }
 
 	public void closeSkillItemList(){

@@ -76,11 +76,11 @@ public class AppPrefController {
 			string fileStr = sr.ReadToEnd();
 			sr.Close();
 			ret = LitJson.JsonMapper.ToObject<SkillMasterPref>(fileStr);
-			string[] replacearray2 = new string []{","};
+			string[] separator = new string []{","};
 			// Levels are stored as one comma-separated string. If there are fewer entries than
 			// level.Length, or an entry is not an integer, the exception makes the whole record
 			// fall back to defaults.
-			string[] splitLevel = ret.levelSplit.Split (replacearray2,System.StringSplitOptions.None);
+			string[] splitLevel = ret.levelSplit.Split (separator,System.StringSplitOptions.None);
 			for (int i=0; i<ret.level.Length; ++i) {
 				if (!int.TryParse (splitLevel [i], out ret.level [i])) {
 					throw new System.Exception();
@@ -141,9 +141,7 @@ public class AppPrefController {
 	}
 
 	public static void saveGameInfoPref(GameStartInfo pref) {
-		GameStartInfo tmp = new GameStartInfo ();
-		tmp = pref;
-		string jsonstring = LitJson.JsonMapper.ToJson(tmp);
+		string jsonstring = LitJson.JsonMapper.ToJson(pref);
 		// Passing false overwrites the file instead of appending to it.
 		StreamWriter sw = new StreamWriter(getGameInfoPrefFileName(),false);
 		sw.Write(jsonstring);

@@ -294,7 +294,7 @@ public class GachaButton : MonoBehaviour {
 		// keeps every unowned index equally likely. With n = 4: 0..11, three values per index.
 		int gIndex = UnityEngine.Random.Range (0, emptyIndexes.Count * 3) % emptyIndexes.Count;
 		gIndex = (int)emptyIndexes [gIndex];
-		gPref.isGetValue [gIndex] = true;;
+		gPref.isGetValue [gIndex] = true;
 
 		AppPrefController.saveGalleryPref (gPref);
 
@@ -303,9 +303,6 @@ public class GachaButton : MonoBehaviour {
 
 	public void OnClickCmButton() {
 		if (Maio.CanShow ()) {
-			
-			CampSoundManager soundManager = GameObject.Find ("GameManager").GetComponent<CampSoundManager> ();
-
 			// 広告再生
 			Maio.Show();
 		}

@@ -125,9 +125,9 @@ public class CampButtonEvent : UnityEngine.MonoBehaviour
 
     public void OnRecoveryOk()
     {
-        // A recovery item sets stamina to 20 outright instead of adding to it, and clears the
+        // A recovery item fills stamina to MAX_HP outright instead of adding to it, and clears the
         // recovery timer.
-        UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>().userPref.hp = 20;
+        UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>().userPref.hp = (int)CampGameManager.MAX_HP;
         UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>().maxRecoveryTime = 0L;
         UnityEngine.GameObject.Find("PowerCounter").GetComponent<UILabel>().text = UnityEngine.GameObject.Find("GameManager").GetComponent<CampGameManager>().userPref.hp.ToString();
         CampSoundManager soundManager = UnityEngine.GameObject.Find("GameManager").GetComponent<CampSoundManager>();

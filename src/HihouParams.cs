@@ -14,7 +14,7 @@ public class HihouParams
 	public const int HIHOU_RARE 	= 1;
 	public const int HIHOU_SUPER_RARE	= 2;
 
-	public HihouParams.HihouItem[] hihou = new HihouParams.HihouItem[24];
+	public HihouParams.HihouItem[] hihou = new HihouParams.HihouItem[HIHOU_MAX];
 
 	public HihouParams ()
 	{

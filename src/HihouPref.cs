@@ -8,7 +8,7 @@ public class HihouPref {
 	/// <summary>
 	/// One flag per treasure, the same 24 as HihouParams.
 	/// </summary>
-	public bool[] itemFlg = new bool[24];
+	public bool[] itemFlg = new bool[HihouParams.HIHOU_MAX];
 	public string getValue =  string.Empty;
 
 	public HihouPref() {

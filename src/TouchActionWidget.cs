@@ -19,8 +19,8 @@ public class TouchActionWidget : MonoBehaviour {
 
 		//UseExp
 		UILabel label = this.transform.FindChild("UseExp").GetComponent<UILabel>();
-			// The shown cost is twice useExp; for example, 15 shows "EXP -30".
-			label.text =  string.Format("EXP -{0}",this.useExp * 2) ;
+			// The shown cost is useExp times the touch rate, as spent; for example, 15 shows "EXP -30".
+			label.text =  string.Format("EXP -{0}",this.useExp * TouchGameManager.USE_EXP_USE_RATE) ;
 
 		TweenAlpha.Begin(this.gameObject,1.5f,0f,0.0f);
 		if (this.isGokigen) {

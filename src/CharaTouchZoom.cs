@@ -30,8 +30,8 @@ public class CharaTouchZoom : MonoBehaviour
 	void Awake(){
 		// Drag speed is scaled by screen dpi so one finger distance moves the same on any density;
 		// at 342 dpi the factor is 1.
-		float tricky = 342f/Screen.dpi;
-		this.speed *= tricky;
+		float dpiScale = 342f/Screen.dpi;
+		this.speed *= dpiScale;
 	}
  
  	void Update(){

@@ -16,10 +16,10 @@ public class GachaButton : MonoBehaviour {
 	public void OnClickGachaButton () {
 		CampSoundManager soundManager = GameObject.Find ("GameManager").GetComponent<CampSoundManager> ();
 
-		int conEnable = GameObject.Find ("GameManager").GetComponent<CampGameManager> ().userPref.conin;
+		int conNow = GameObject.Find ("GameManager").GetComponent<CampGameManager> ().userPref.conin;
 
 		//コインが200未満の場合はガチャを実行しない。
-		if (conEnable < 200) {
+		if (conNow < 200) {
 			soundManager.playNgSe ();
 
 			DialogManager dManager = GameObject.Find ("BlueDialogPrefab").GetComponent<DialogManager> ();

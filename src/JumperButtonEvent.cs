@@ -49,9 +49,9 @@ public class JumperButtonEvent : MonoBehaviour {
 	public void exitJumpGame() {
 		JumperGameManager manager = GameObject.Find ("GameManager").GetComponent<JumperGameManager> ();
 		GameStartInfo startInfo = AppPrefController.loadGameInfoPref ();
-		Int64 expBoot = 1;
+		Int64 expRate = 1;
 		if (manager.mGamePref.expBoost) {
-			expBoot = 2;
+			expRate = 2;
 			startInfo.expBoost = true;
 		}
 		startInfo.score = manager.mPointScore.ToString ();
@@ -66,8 +66,8 @@ public class JumperButtonEvent : MonoBehaviour {
 		}
 		userMaster.hp = hp;
 		// Adds the doubled score when expBoost is on, the same doubling the result screen shows.
-		userMaster.totalEx = ((Int64.Parse (userMaster.totalEx)) + (manager.mPointScore * expBoot)).ToString ();
-		skillMaster.exp_v2 = ((Int64.Parse (skillMaster.exp_v2)) + (manager.mPointScore * expBoot)).ToString ();
+		userMaster.totalEx = ((Int64.Parse (userMaster.totalEx)) + (manager.mPointScore * expRate)).ToString ();
+		skillMaster.exp_v2 = ((Int64.Parse (skillMaster.exp_v2)) + (manager.mPointScore * expRate)).ToString ();
 		userMaster.conin = userMaster.conin + (int) manager.mJumpScore;
 		AppPrefController.saveUserMasterPref (userMaster);
 		AppPrefController.saveSkillMasterPref (skillMaster);

@@ -30,9 +30,9 @@ public class ResultGameManager : MonoBehaviour {
 
 		// Multiplier applied to the displayed experience: 1 normally, 2 when expBoost is set; a
 		// score of 120 shows as 240.
-		Int64 expBoot = 1;
+		Int64 expRate = 1;
 		if (gameIinfo.expBoost) {
-			expBoot = 2;
+			expRate = 2;
 			GameObject.Find("ExpFeverTextImage").GetComponent<UISprite>().enabled = true;
 			GameObject.Find("ExpFeverText").GetComponent<UILabel>().enabled = true;
 		} else {
@@ -41,7 +41,7 @@ public class ResultGameManager : MonoBehaviour {
 		}
 
 		// Int64.Parse throws if the stored score string is empty or not numeric.
-		GameObject.Find("ScoreExp").GetComponent<UILabel>().text = (Int64.Parse(gameIinfo.score) * expBoot).ToString();
+		GameObject.Find("ScoreExp").GetComponent<UILabel>().text = (Int64.Parse(gameIinfo.score) * expRate).ToString();
 		GameObject.Find("ScoreCoin").GetComponent<UILabel>().text = gameIinfo.coin.ToString();
 
 		sound = gameObject.GetComponent<ResultSoundManager> ();

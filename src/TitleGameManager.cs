@@ -121,11 +121,11 @@ public class TitleGameManager : MonoBehaviour {
 			userPref.character = 1;
 			AppPrefController.saveUserMasterPref(userPref);
 
-			SkillMasterPref SkillMasterPref = AppPrefController.loadSkillMasterPref ();
-			SkillMasterPref.exp_v2 = userPref.exp;
+			SkillMasterPref skillPref = AppPrefController.loadSkillMasterPref ();
+			skillPref.exp_v2 = userPref.exp;
 
 			userPref.upgrade = 2;
-			AppPrefController.saveSkillMasterPref (SkillMasterPref);
+			AppPrefController.saveSkillMasterPref (skillPref);
 
 			AppPrefController.saveUserMasterPref(userPref);
 		}

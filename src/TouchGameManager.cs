@@ -27,7 +27,7 @@ public class TouchGameManager : MonoBehaviour
 	private GameObject uiRoot;
 	private UISprite spriteNewVoice;
 	private bool isNewVoiceFlash = false;
-	private int isNewVoiceFlashCount = 0;
+	private int newVoiceFlashCount = 0;
 	private GameObject charaObj;
 	private CharacterControler charaCtl;
 	private UILabel labelExp;
@@ -91,18 +91,18 @@ public class TouchGameManager : MonoBehaviour
 			isPlayCancel = false;
 		}
 		if(isNewVoiceFlash){
-			isNewVoiceFlashCount++;
-			if(isNewVoiceFlashCount<60){
+			newVoiceFlashCount++;
+			if(newVoiceFlashCount<60){
 				// Toggles every 5 frames: frames 0-4 hidden, 5-9 shown, and so on, for 60 frames
 				// total (about one second at 60 fps).
-				if(isNewVoiceFlashCount/5%2 == 0){
+				if(newVoiceFlashCount/5%2 == 0){
 					spriteNewVoice.enabled = false;
 				}else{
 					spriteNewVoice.enabled = true;
 				}
 			}else{
 			 	isNewVoiceFlash =false;
-				isNewVoiceFlashCount = 0;
+				newVoiceFlashCount = 0;
 			}
 		}else{
 			spriteNewVoice.enabled = false;

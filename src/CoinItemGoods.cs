@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CoinItemGoods : MonoBehaviour
 {
-	public int useCoin = new int();
+	public int useCoin = 0;
 	public string itemName;
 	public GameObject eventListener;
 	public string callbackExecute;
